@@ -1,0 +1,3 @@
+namespace PortalAPI.Protocol.ZALTAZO
+{
+}
