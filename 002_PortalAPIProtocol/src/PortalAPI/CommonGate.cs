@@ -1001,6 +1001,7 @@ namespace PortalAPI
                     }
                     break;
                 case ProtocolVersion.RRP:
+                    {
                     byte readerAddress = 5;
                     if (param.Address == (byte)2)
                     {
@@ -1039,6 +1040,7 @@ namespace PortalAPI
                         triggerParam.ConfigData = inventory2.TransmitterData;
                     }
                     break;
+                    }
             }
             // LRP has no stored frame, so for LRP the result reflects only the work-reader and TID
             // steps.

@@ -84,7 +84,7 @@ namespace PortalAPI.Protocol.RRP
             { }
         }
 
-        public MsgKillTag(EntityClass.KillTagParameter param)
+        public MsgKillTag(KillTagParameter param)
         {
             // The 9 fixed bytes are a 4-byte password plus the 5-byte filter header. A longer
             // password would overrun the array.

@@ -72,7 +72,7 @@ namespace PortalAPI.Protocol.RRP
 
         public MsgTagFilter(
             bool isSave,
-            EntityClass.TagFilterParameter param)
+            TagFilterParameter param)
         {
             int l = 6;
             // A null FilterData sends only the 6-byte header. Length is sent as given and is not

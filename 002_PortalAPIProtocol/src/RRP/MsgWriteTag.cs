@@ -83,7 +83,7 @@ namespace PortalAPI.Protocol.RRP
             { }
         }
 
-        public MsgWriteTag(EntityClass.WriteTagParameter param)
+        public MsgWriteTag(WriteTagParameter param)
         {
             // The 14 fixed bytes are a 4-byte password, a 5-byte filter header, a 3-byte area and
             // pointer, and a 2-byte word count.

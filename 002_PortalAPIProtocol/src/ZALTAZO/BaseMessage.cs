@@ -108,10 +108,10 @@ namespace PortalAPI.Protocol.ZALTAZO
             {
                 this.rxData = value;
                 //如果消息正确，且消息ID与该消息实现类ID相同
-                if (Common.Common.Validate(value))
+                if (ZALTAZO.Common.Validate(value))
                 {
-                    this.IsRS485 = Common.Common.IsRS485(value);
-                    if (Common.Common.GetMessageID(value) == this.msgType)
+                    this.IsRS485 = ZALTAZO.Common.IsRS485(value);
+                    if (ZALTAZO.Common.GetMessageID(value) == this.msgType)
                     {
                         if (IsRS485)
                         {
