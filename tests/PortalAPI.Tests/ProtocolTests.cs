@@ -48,8 +48,11 @@ namespace PortalAPI.Tests
 
             decode.Parse(new byte[] { a[0], a[1], a[2] }, out frames);
             Assert.Empty(frames);
-            decode.Parse(new byte[] { a[3], a[4], a[5], a[6] }, out frames);
+            // 下一帧的帧头是这次读到的最后一个字节
+            decode.Parse(new byte[] { a[3], a[4], a[5], a[6], b[0] }, out frames);
             Assert.Equal(new[] { a }, frames);
+            decode.Parse(new byte[] { b[1], b[2], b[3], b[4], b[5], b[6] }, out frames);
+            Assert.Equal(new[] { b }, frames);
 
             byte[] both = new byte[a.Length + b.Length];
             a.CopyTo(both, 0);

@@ -45,15 +45,15 @@ namespace PortalAPI.Protocol.GRP
             Core.IMessageNotification msgNot = null;
             switch (pVer)
             {
-                case ProtocolVersion.WiFi:
+                case ProtocolVersion.ZALTAZO:
                     ZALTAZO.Decode decodeZaltazo = new PortalAPI.Protocol.ZALTAZO.Decode();
                     msgNot = decodeZaltazo.ParseMessageNotification(subMsg);
                     break;
-                case ProtocolVersion.Ctcc:
+                case ProtocolVersion.LRP:
                     LRP.Decode decodeLrp = new PortalAPI.Protocol.LRP.Decode();
                     msgNot = decodeLrp.ParseMessageNotification(subMsg);
                     break;
-                case ProtocolVersion.Gbi:
+                case ProtocolVersion.RRP:
                     RRP.Decode decodeRrp = new PortalAPI.Protocol.RRP.Decode();
                     msgNot = decodeRrp.ParseMessageNotification(subMsg);
                     break;
@@ -90,9 +90,8 @@ namespace PortalAPI.Protocol.GRP
                     // lossLen marks the end of the last consumed frame; bytes between it and a new
                     // start are what the debug logs report as lost.
                     int lossLen = 0;
-                    // The loop stops before the final byte; a lone trailing 0xEA is dropped, not
-                    // carried over.
-                    while (offset < ary.Length - 1)
+                    // The final byte is looked at too, so a trailing 0xEA is carried over.
+                    while (offset < ary.Length)
                     {
                         if (ary[offset] == 0xEA)
                         {

@@ -56,10 +56,10 @@ namespace PortalAPI.Protocol.GRP
                 case ProtocolVersion.LRP:
                     this.msgBody[0] = 0x01;
                     break;
-                case ProtocolVersion.DRP:
+                case ProtocolVersion.ZALTAZO:
                     this.msgBody[0] = 0x02;
                     break;
-                case ProtocolVersion.CEPP:
+                case ProtocolVersion.RRP:
                     this.msgBody[0] = 0x03;
                     break;
             }
@@ -94,10 +94,10 @@ namespace PortalAPI.Protocol.GRP
                 case ProtocolVersion.LRP:
                     this.msgBody[0] = 0x01;
                     break;
-                case ProtocolVersion.DRP:
+                case ProtocolVersion.ZALTAZO:
                     this.msgBody[0] = 0x02;
                     break;
-                case ProtocolVersion.CEPP:
+                case ProtocolVersion.RRP:
                     this.msgBody[0] = 0x03;
                     break;
             }
@@ -108,23 +108,23 @@ namespace PortalAPI.Protocol.GRP
                 Array.Copy(frameData, 0, this.msgBody, 4, frameData.Length);
             }
             // Only this constructor wires the hooks, so raw-frame messages never send the extra
-            // DRP commands around themselves.
+            // LRP commands around themselves.
             OnExecuted += new EventHandler(PassingMessages_OnExecuted);
             OnExecuting += new EventHandler(PassingMessages_OnExecuting);
         }
         /// <summary>
         /// Before a WriteTag or ReadTag passes through, an antenna config with 0xFF is sent to the
-        /// reader at DRP address 0x01. The sender must be a Gate, or the cast throws.
+        /// LRP reader at address 0x01. The sender must be a Gate, or the cast throws.
         /// </summary>
         void PassingMessages_OnExecuting(object sender, EventArgs e)
         {
             if (this.msg is WriteTag)
             {
-                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.DRP, 0x01, new WorkAntennaConfig(0xFF)));
+                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.LRP, 0x01, new WorkAntennaConfig(0xFF)));
             }
             else if (this.msg is ReadTag)
             {
-                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.DRP, 0x01, new WorkAntennaConfig(0xFF)));
+                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.LRP, 0x01, new WorkAntennaConfig(0xFF)));
             }
         }
         /// <summary>
@@ -135,11 +135,11 @@ namespace PortalAPI.Protocol.GRP
         {
             if (this.msg is WriteTag)
             {
-                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.DRP, 0x01, new EpcMatchConfig(1, null)));
+                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.LRP, 0x01, new EpcMatchConfig(1, null)));
             }
             else if (this.msg is ReadTag)
             {
-                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.DRP, 0x01, new EpcMatchConfig(1, null)));
+                ((Gate)sender).Send(new Gate_PassingMessages(ProtocolVersion.LRP, 0x01, new EpcMatchConfig(1, null)));
             }
         }
         /// <summary>
@@ -165,10 +165,10 @@ namespace PortalAPI.Protocol.GRP
                                 returnVal = ProtocolVersion.LRP;
                                 break;
                             case 0x02:
-                                returnVal = ProtocolVersion.DRP;
+                                returnVal = ProtocolVersion.ZALTAZO;
                                 break;
                             case 0x03:
-                                returnVal = ProtocolVersion.CEPP;
+                                returnVal = ProtocolVersion.RRP;
                                 break;
                         }
                     }

@@ -10,12 +10,7 @@ namespace PortalAPI
         LRP,
         RRP,
         GRP,
-        Unknown,
-        DRP,
-        CEPP,
-        WiFi,
-        Ctcc,
-        Gbi
+        Unknown
     }
 
     /// <summary>
