@@ -177,6 +177,7 @@ namespace PortalAPI.Protocol.GRP
                 data.Time = m.ReceivedMessage.Time;
                 data.InOutState = m.ReceivedMessage.InOutState;
                 data.TagNUM = m.ReceivedMessage.TagNUM;
+                data.TID = m.ReceivedMessage.TID;
                 if (this.OnGateBuffTagDataReceived != null)
                 {
                     // The buffered tag record is acknowledged back to the gate only when a handler
@@ -1705,10 +1706,9 @@ namespace PortalAPI.Protocol.GRP
                         foreach (byte ant in powerList[key].Keys)
                         {
                             // This is the inverse of the /100 in GetPowerList: 30 is sent as 3000
-                            // for both arguments that take the power value. The RRP message is
-                            // wrapped with the ZALTAZO protocol tag.
+                            // for both arguments that take the power value.
                             PortalAPI.Protocol.RRP.MsgPowerConfig m = new PortalAPI.Protocol.RRP.MsgPowerConfig(true, true, ant, (UInt16)(powerList[key][ant] * 100), (UInt16)(powerList[key][ant] * 100));
-                            Gate_PassingMessages cm = new Gate_PassingMessages(ProtocolVersion.ZALTAZO, key, m);
+                            Gate_PassingMessages cm = new Gate_PassingMessages(ProtocolVersion.RRP, key, m);
                             if (Send(cm))
                             {
                                 if (cm.ReceivedMessage.SubMessage.StatusCode != MsgStatusCode.MsgStatusCode_Normal)
@@ -2028,9 +2028,7 @@ namespace PortalAPI.Protocol.GRP
                 }
                 else
                 {
-                    // On a send failure the error comes from the sub-message of the reply, which
-                    // can be null here.
-                    errStr = cm.ReceivedMessage.SubMessage.ErrInfo;
+                    errStr = cm.ErrInfo;
                     result = false;
                 }
 
@@ -2054,9 +2052,7 @@ namespace PortalAPI.Protocol.GRP
                         }
                         else
                         {
-                            // The ZALTAZO frequency step reads the sub-message error. If the reply was
-                            // never received, that object can be null.
-                            errStr = cm_f.ReceivedMessage.SubMessage.ErrInfo;
+                            errStr = cm_f.ErrInfo;
                             result = false;
                         }
                     }
@@ -2065,6 +2061,11 @@ namespace PortalAPI.Protocol.GRP
                         errStr = cm_b.ReceivedMessage.SubMessage.ErrInfo;
                         result = false;
                     }
+                }
+                else
+                {
+                    errStr = cm_b.ErrInfo;
+                    result = false;
                 }
             }
             return result;

@@ -47,6 +47,11 @@ namespace PortalAPI.Protocol.LRP
             IMessageNotification msgNot = null;
             //计算消息的rxid
             uint rxID = getRxMessageID(recvMsg) >> 8;
+            // 0x89的上报按长度区分：长度4为错误(0x8904)，其余为标签数据(0x8900)
+            if (rxID == 0x89)
+            {
+                rxID = (rxID << 8) + (uint)(recvMsg[1] == 0x04 ? 0x04 : 0x00);
+            }
 
             if (MessageType.msgType.ContainsKey(rxID))
             {

@@ -580,7 +580,10 @@ namespace PortalAPI
                     }
                     break;
                 case ProtocolVersion.RRP:
-                    RrpTagInventory(param, readerAddress, out errStr);
+                    if (!RrpTagInventory(param, readerAddress, out errStr))
+                    {
+                        return false;
+                    }
                     break;
             }
             

@@ -100,7 +100,7 @@ namespace PortalAPI.Protocol.RRP
             msgClass.Add("MsgKillTag", new MsgInfo("MsgKillTag", 0x8a, 0x8b));
 
             // receive error msg
-            msgClass.Add("RXDErrMsg", new MsgInfo("MsgKillTag", 0xFE, 0xFF));
+            msgClass.Add("RXDErrMsg", new MsgInfo("RXDErrMsg", 0xFE, 0xFF));
 
             // Reverse lookup from a command byte to its MsgInfo. Request and response codes map to
             // the same entry, so a reply byte such as 0x29 resolves to the same entry as its
