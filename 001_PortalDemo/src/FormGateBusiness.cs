@@ -1056,7 +1056,7 @@ namespace PortalDemo
             string error = "";
             // Any error text from the call is not shown. The box displays whatever bytes come
             // back.
-            byte[] devecieID = Common.Gate.GetDeviceID(ref error);
+            byte[] devecieID = Common.Gate.GetDeviceID(out error);
             txtDevicdID.Text = Util.ConvertByteArrayToHexString(devecieID);
         }
 
@@ -1072,7 +1072,7 @@ namespace PortalDemo
             else
             {
                 string newDeviecIDstr = this.txtDevicdID.Text.Trim();
-                if (Common.Gate.SetDeviceID(Util.ConvertHexStringToByteArray(newDeviecIDstr), ref error))
+                if (Common.Gate.SetDeviceID(Util.ConvertHexStringToByteArray(newDeviecIDstr), out error))
                 {
                     MessageBox.Show("设置成功！");
                 }

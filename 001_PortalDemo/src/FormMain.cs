@@ -61,8 +61,8 @@ namespace PortalDemo
         {
             {"pic1",0},{"pic2",0},{"pic3",0},{"pic4",0},{"pic5",0},{"pic6",0},{"pic7",0},{"pic8",0}
         };
-        Image pRed = Image.FromFile(APIPath.folderName + @"\pRed.png");
-        Image pGray = Image.FromFile(APIPath.folderName + @"\pGray.png");
+        Image pRed = Image.FromFile(Path.Combine(APIPath.folderName, "pRed.png"));
+        Image pGray = Image.FromFile(Path.Combine(APIPath.folderName, "pGray.png"));
         /// <summary>
         /// The image each lamp currently shows: true for red. It is passed to the timer as its
         /// state object.
@@ -96,6 +96,9 @@ namespace PortalDemo
             TSMI_Antenna.Checked = false;
             MI_Beep.Checked = Common.IsBeep;
             Log.Info("portal");
+            //打开TCP服务，门禁客户端模式连接到此端口
+            Common.tcpService.OnClientConnected += () => BeginInvoke(new MethodInvoker(OnClientConnected));
+            if (!Common.tcpService.OpenServer(Common.DemoConfig.TcpServicePort)) setText(lblMsg, "运行消息：TCP服务端口" + Common.DemoConfig.TcpServicePort + "打开失败");
         }
 
         //窗口关闭时
@@ -276,9 +279,9 @@ namespace PortalDemo
                         chbEasEnable.Checked = eas.Mode == 2 ? false : true;
                     }
 
-                    // The UserData column is shown only for the Old module type; the call is
+                    // The UserData column is shown only for the ZALTAZO module type; the call is
                     // repeated after the control-board dialog closes.
-                    if (Common.Gate.Gate_Ctrb_GetModuleType(out errString) == ProtocolVersion.Old)
+                    if (Common.Gate.Gate_Ctrb_GetModuleType(out errString) == ProtocolVersion.ZALTAZO)
                     {
                         dataGridView1.Columns["UserData"].Visible = true;
                     }
@@ -504,19 +507,19 @@ namespace PortalDemo
             //reader1
             if (gate.Reader1Enable)
             {
-                // The trigger-frame address for reader 1 depends on the protocol: Old uses 1, New
-                // uses 3 and GRP uses 5. Reader 2 uses the next address up (2, 4, 6). Any other
+                // The trigger-frame address for reader 1 depends on the protocol: ZALTAZO uses 1, LRP
+                // uses 3 and RRP uses 5. Reader 2 uses the next address up (2, 4, 6). Any other
                 // protocol value leaves the address at 0.
                 byte add = 0;
                 switch (gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 1;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 3;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 5;
                         break;
                 }
@@ -548,13 +551,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 2;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 4;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 6;
                         break;
                 }
@@ -591,20 +594,20 @@ namespace PortalDemo
                 byte add = 0;
                 switch (gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 1;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 3;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 5;
                         break;
                 }
-                // Under the New protocol no per-reader inventory is sent. Instead one
-                // Gate_ManualInventory call is made after both readers are handled. The Old and
-                // GRP protocols start each reader from its own stored trigger frame.
-                if (gate.ReaderProtocol != ProtocolVersion.New)
+                // Under the LRP protocol no per-reader inventory is sent. Instead one
+                // Gate_ManualInventory call is made after both readers are handled. The ZALTAZO and
+                // RRP protocols start each reader from its own stored trigger frame.
+                if (gate.ReaderProtocol != ProtocolVersion.LRP)
                 {
                     TriggerFrameParameter param = gate.Gate_GetTriggerFrame(add, out errStr);
                     // The return value is the reader number (1 or 2), not the trigger-frame
@@ -621,17 +624,17 @@ namespace PortalDemo
                 byte add = 0;
                 switch (gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 2;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 4;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 6;
                         break;
                 }
-                if (gate.ReaderProtocol != ProtocolVersion.New)
+                if (gate.ReaderProtocol != ProtocolVersion.LRP)
                 {
                     TriggerFrameParameter param = gate.Gate_GetTriggerFrame(add, out errStr);
                     // A failure on reader 2 does not clear a success already recorded for reader
@@ -640,8 +643,8 @@ namespace PortalDemo
                         scaned = true;
                 }
             }
-            // For New, the result of the manual inventory replaces whatever the reader blocks set.
-            if (gate.ReaderProtocol == ProtocolVersion.New)
+            // For LRP, the result of the manual inventory replaces whatever the reader blocks set.
+            if (gate.ReaderProtocol == ProtocolVersion.LRP)
             {
                 scaned = gate.Gate_ManualInventory(true, out errStr);
             }
@@ -807,7 +810,7 @@ namespace PortalDemo
             fgc.Dispose();
 
             string errStr = "";
-            if (Common.Gate.Gate_Ctrb_GetModuleType(out errStr) == ProtocolVersion.Old)
+            if (Common.Gate.Gate_Ctrb_GetModuleType(out errStr) == ProtocolVersion.ZALTAZO)
             {
                 dataGridView1.Columns["UserData"].Visible = true;
             }
@@ -1550,13 +1553,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (Common.Gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 1;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 3;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 5;
                         break;
                 }
@@ -1620,13 +1623,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (Common.Gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 2;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 4;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 6;
                         break;
                 }
@@ -1721,13 +1724,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (Common.Gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 1;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 3;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 5;
                         break;
                 }
@@ -1789,13 +1792,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (Common.Gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 2;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 4;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 6;
                         break;
                 }
@@ -1935,13 +1938,13 @@ namespace PortalDemo
                 byte add = 0;
                 switch (Common.Gate.ReaderProtocol)
                 {
-                    case ProtocolVersion.Old:
+                    case ProtocolVersion.ZALTAZO:
                         add = 1;
                         break;
-                    case ProtocolVersion.New:
+                    case ProtocolVersion.LRP:
                         add = 3;
                         break;
-                    case ProtocolVersion.GRP:
+                    case ProtocolVersion.RRP:
                         add = 5;
                         break;
                 }
@@ -1989,7 +1992,8 @@ namespace PortalDemo
 
         private void MI_SetOnlineAlarm_Click(object sender, EventArgs e)
         {
-
+            Common.onlineAlarm = !Common.onlineAlarm;
+            MI_SetOnlineAlarm.Checked = Common.onlineAlarm;
         }
     }
 }
