@@ -1,0 +1,49 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GateSimulator;
+
+namespace PortalAPI.Tests
+{
+    /// <summary>
+    /// 在空闲的本机端口上启动门禁替身，并用CommonGate连接它
+    /// </summary>
+    public class GateFixture : IDisposable
+    {
+        public readonly GateServer Server;
+        public readonly CommonGate Gate;
+
+        public GateFixture()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Server = new GateServer(port, null);
+            Server.Start();
+            Gate = new CommonGate("Gate1", new TcpPort("127.0.0.1:" + port));
+        }
+
+        public void Command(string line)
+        {
+            string errStr;
+            if (!Server.Command(line, out errStr)) throw new InvalidOperationException(errStr);
+        }
+
+        /// <summary>
+        /// 等待条件成立，最多2秒
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(20);
+            return condition();
+        }
+
+        public void Dispose()
+        {
+            Gate.Disconnect();
+            Server.Stop();
+        }
+    }
+}
