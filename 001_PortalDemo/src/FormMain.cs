@@ -214,14 +214,14 @@ namespace PortalDemo
                     foreach (CommonGate gate in Common.Gates.Values)
                     {
                         //天线
-                        if (Common.Gate.IsConnected)
+                        if (gate.IsConnected)
                         {
-                            if (Common.Gate.Reader1Enable)
+                            if (gate.Reader1Enable)
                             {
                                 dataGridView1.Columns["ANT11"].Visible = dataGridView1.Columns["ANT12"].Visible = dataGridView1.Columns["ANT13"].Visible = dataGridView1.Columns["ANT14"].Visible =
                                 dataGridView1.Columns["ANT15"].Visible = dataGridView1.Columns["ANT16"].Visible = dataGridView1.Columns["ANT17"].Visible = dataGridView1.Columns["ANT18"].Visible = tsmi.Checked;
                             }
-                            if (Common.Gate.Reader2Enable)
+                            if (gate.Reader2Enable)
                             {
                                 dataGridView1.Columns["ANT21"].Visible = dataGridView1.Columns["ANT22"].Visible = dataGridView1.Columns["ANT23"].Visible = dataGridView1.Columns["ANT24"].Visible =
                                 dataGridView1.Columns["ANT25"].Visible = dataGridView1.Columns["ANT26"].Visible = dataGridView1.Columns["ANT27"].Visible = dataGridView1.Columns["ANT28"].Visible = tsmi.Checked;
@@ -498,9 +498,9 @@ namespace PortalDemo
             TSMI_Antenna.Checked = false;
             string errStr;
             // These indices address dataGridView1.Columns in designer order (0 EPC, 1 TID, 2
-            // UserData, 3 InOut, 4 ReadCount, 5 RSSI, 6 ANT11 ...), not mDt's order. Indices 5 to
-            // 12 cover RSSI and ANT11 to ANT17.
-            for (int i = 5; i <= 12; i++)
+            // UserData, 3 InOut, 4 ReadCount, 5 RSSI, 6 ANT11 ...), not mDt's order. Indices 6 to
+            // 13 cover ANT11 to ANT18.
+            for (int i = 6; i <= 13; i++)
             {
                 dataGridView1.Columns[i].Visible = false;
             }
@@ -1185,9 +1185,8 @@ namespace PortalDemo
             if (mDt.Rows.Count > 0)
             {
                 ReportTagMsg report = new ReportTagMsg();
-                // cmd is the name of the enum member one below inoutState. In this enum, In gives
-                // "Idel" and Out gives "In".
-                report.cmd = ((InOutState)((int)inoutState - 1)).ToString();
+                // cmd is the direction itself: "In" or "Out".
+                report.cmd = inoutState.ToString();
                 foreach (DataRow dr in mDt.Rows)
                 {
                     // The server gets every EPC currently in the table, not only the tags read
@@ -1199,10 +1198,9 @@ namespace PortalDemo
                 Serializer.WriteObject(Stream, report);
                 string jsonString = Encoding.UTF8.GetString(Stream.ToArray());
 
-                // The JSON body is written as the request body even though the method is GET. Any
-                // network or HTTP error thrown by Http propagates out of this method to the in/out
-                // event handler.
-                string result = Http(Common.httpurl, "GET", "application/json;charset=utf-8", null, jsonString);
+                // The JSON body is sent with POST. Any network or HTTP error thrown by Http
+                // propagates out of this method to the in/out event handler.
+                string result = Http(Common.httpurl, "POST", "application/json;charset=utf-8", null, jsonString);
 
                 // The reply is decoded with the system default code page rather than UTF-8 before
                 // being parsed as JSON.

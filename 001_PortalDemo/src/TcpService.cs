@@ -88,8 +88,8 @@ namespace PortalDemo
                     // A new connection overwrites socketclient, so the earlier client is no longer
                     // read.
                     socketclient = ServerSocket.Accept();                    
-                    // A 100 ms receive timeout makes Receive throw when idle, which ends the
-                    // receive loop through the catch below.
+                    // A 100 ms receive timeout makes Receive throw when idle; the receive loop
+                    // skips it and reads again, so it also moves on to a newer client.
                     socketclient.ReceiveTimeout = 100;
                     if (OnClientConnected != null)
                     {
@@ -150,11 +150,8 @@ namespace PortalDemo
                     }
                     catch
                     {
-                        // Any receive or send error, including the 100 ms timeout, ends this
-                        // thread for good.
-                        flag = false;
-                        string address = this.ServerSocket.RemoteEndPoint.ToString();
-                        break;
+                        // A receive or send error, including the 100 ms timeout, is skipped and
+                        // the loop reads again.
                     }
                     Thread.Sleep(100);
                     Thread.Yield();

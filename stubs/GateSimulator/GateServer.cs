@@ -43,6 +43,7 @@ namespace GateSimulator
         private class Report
         {
             public Func<Tag, byte[]> Build;
+            public Func<Tag, bool> Reads;
             public int Rounds;      // <0 一直上报直到停止
             public DateTime Due;
         }
@@ -281,12 +282,22 @@ namespace GateSimulator
 
         #region 盘点上报
         /// <summary>
-        /// 开始按build格式上报标签；loop=false 只上报一遍
+        /// 开始按build格式上报标签；loop=false 只上报一遍；reads为空时上报全部标签
         /// </summary>
-        internal void StartReport(string key, Func<Tag, byte[]> build, int rounds)
+        internal void StartReport(string key, Func<Tag, byte[]> build, int rounds, Func<Tag, bool> reads = null)
         {
-            lock (sync) reports[key] = new Report { Build = build, Rounds = rounds, Due = DateTime.Now.AddMilliseconds(100) };
+            lock (sync) reports[key] = new Report { Build = build, Reads = reads, Rounds = rounds, Due = DateTime.Now.AddMilliseconds(100) };
             Print("inventory " + key + " started" + (rounds < 0 ? "" : ", " + rounds + " round(s)"));
+        }
+
+        /// <summary>
+        /// 门禁的天线号跨两个模块：1-4为模块1的天线1-4，5-8为模块2的1-4，9-12为模块1的5-8，13-16为模块2的5-8；
+        /// 标签在模块module上且其天线在掩码mask中时被读到
+        /// </summary>
+        internal static bool OnModule(Tag t, byte module, byte mask)
+        {
+            int a = t.Antenna - 1;
+            return (a / 4) % 2 == module - 1 && (mask & (1 << ((a / 8) * 4 + a % 4))) != 0;
         }
 
         internal void StopReport(string key)
@@ -334,7 +345,7 @@ namespace GateSimulator
                 }
                 foreach (Report r in due)
                     foreach (Tag t in ts)
-                        Broadcast(r.Build(t));
+                        if (r.Reads == null || r.Reads(t)) Broadcast(r.Build(t));
                 foreach (string k in ended) StopReport(k);
             }
         }
