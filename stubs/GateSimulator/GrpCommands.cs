@@ -130,7 +130,7 @@ namespace GateSimulator
 
         private static readonly Dictionary<byte, string> GrpNames = new Dictionary<byte, string>
         {
-            {0xA1,"Gate_PassingMessages"},{0xA2,"Gate_PassingMessages"},{0xA3,"Gate_RxdTagData"},
+            {0xA1,"Gate_PassingMessages"},{0xA2,"Gate_PassingMessages"},{0xA3,"Gate_RxdTagData"},{0xA4,"Gate_RxdTagData_SmartContainer"},
             {0xEE,"Gate_CtrbServerConfig"},{0xF0,"Gate_CtrbRestart"},{0xF1,"Gate_CtrbUtcTimeConfig"},{0xF2,"Gate_CtrbUtcTimeQuery"},
             {0xF3,"Gate_CtrbLinkConfirm"},{0xF4,"Gate_CtrbMacConfig"},{0xF5,"Gate_CtrbMacQuery"},{0xF6,"Gate_CtrbIPConfig"},
             {0xF7,"Gate_CtrbIPQuery"},{0xF8,"Gate_CtrbDefaultParam"},{0xF9,"Gate_CtrbModuleTypeConfig"},{0xFA,"Gate_CtrbModuleTypeQuery"},
@@ -368,9 +368,10 @@ namespace GateSimulator
                         r = Concat(ok, Get("6E." + body[0]) ?? none);
                     }
                     break;
-                case 0x70: // 智能柜盘点：开始存参数应答，停止不等应答
+                case 0x70: // 智能柜盘点：开始存参数应答并上报A4，停止不等应答
                     if (body.Length < 4) { r = fail; break; }
                     Set("70", body.Take(4).ToArray());
+                    SmartContainerInventory(body);
                     if (body[0] == 0) r = null;
                     break;
                 case 0x71:
@@ -474,6 +475,29 @@ namespace GateSimulator
             else
                 StartReport("57", t => GrpFrame(0x01, 0xA3, TagBody(t)), -1);
         }
+
+        /// <summary>
+        /// 0x70 [1/0][端口2][次数]：开始时每个端口把标签列表作为A4上报，端口FFFF为0x71端口表里非0的各端口(从1起)，
+        /// 次数FF为一直上报；停止时结束所有上报
+        /// </summary>
+        private void SmartContainerInventory(byte[] body)
+        {
+            if (body[0] == 0)
+            {
+                StopAllReports();
+                return;
+            }
+            int port = (body[1] << 8) + body[2];
+            List<int> ports = new List<int> { port };
+            if (port == 0xFFFF)
+            {
+                byte[] table = Get("71");
+                ports = Enumerable.Range(1, 40).Where(i => table[i] != 0).ToList();
+            }
+            byte[] devid = Get("95");
+            foreach (int p in ports)
+                StartReport("70 port " + p, t => GrpFrame(0x01, 0xA4, SmartContainerBody(t, p, devid)), body[3] == 0xFF ? -1 : body[3]);
+        }
         #endregion
 
         #region 透传
@@ -539,6 +563,17 @@ namespace GateSimulator
         internal static byte[] TagBody(Tag t)
         {
             byte[] r = Concat(new byte[] { (byte)(t.EPC.Length >> 8), (byte)t.EPC.Length }, t.EPC, t.PC, new byte[] { t.Antenna }, t.Rssi10, new byte[] { 0x00 });
+            if (t.TID != null) r = Concat(r, new byte[] { 0x03, (byte)(t.TID.Length >> 8), (byte)t.TID.Length }, t.TID);
+            return r;
+        }
+
+        /// <summary>
+        /// A4：[epcLen2][EPC][PC2][ant][rssi2][port2][devid4][00 00][err=0]，有TID时再加 [03][tidLen2][TID]
+        /// </summary>
+        private static byte[] SmartContainerBody(Tag t, int port, byte[] devid)
+        {
+            byte[] r = Concat(new byte[] { (byte)(t.EPC.Length >> 8), (byte)t.EPC.Length }, t.EPC, t.PC, new byte[] { t.Antenna }, t.Rssi10,
+                new byte[] { (byte)(port >> 8), (byte)port }, devid, new byte[] { 0x00, 0x00, 0x00 });
             if (t.TID != null) r = Concat(r, new byte[] { 0x03, (byte)(t.TID.Length >> 8), (byte)t.TID.Length }, t.TID);
             return r;
         }
