@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using PortalAPI.EntityClass;
@@ -21,11 +20,6 @@ namespace PortalDemo.Tests
     {
         static readonly bool serviceOpen = Common.tcpService.OpenServer(Common.DemoConfig.TcpServicePort);
 
-        private static object Call(FormMain main, string method, params object[] args)
-        {
-            return typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
-        }
-
         //主窗口，表格中是门禁读到的这些标签
         private static FormMain MainWithTags(params string[] epcs)
         {
@@ -36,7 +30,7 @@ namespace PortalDemo.Tests
                 RxdTagData tag = new RxdTagData();
                 tag.EPC = Util.ConvertHexStringToByteArray(epc);
                 tag.Antenna = 1;
-                Call(main, "IReader_OnTagDataReceived", "Gate1", tag);
+                MainWindowTests.Call(main, "IReader_OnTagDataReceived", "Gate1", tag);
             }
             return main;
         }
@@ -57,7 +51,7 @@ namespace PortalDemo.Tests
             state.State = 0x10;
             try
             {
-                using (FormMain main = MainWithTags("30001111")) Call(main, "Gate_OnRxdInOutState", "Gate1", state);
+                using (FormMain main = MainWithTags("30001111")) MainWindowTests.Call(main, "Gate_OnRxdInOutState", "Gate1", state);
             }
             finally
             {
@@ -75,8 +69,8 @@ namespace PortalDemo.Tests
             bool withMinusOne, without;
             try
             {
-                using (FormMain main = MainWithTags("30001111", "30002222")) withMinusOne = (bool)Call(main, "ReportTags");
-                using (FormMain main = MainWithTags("30002222")) without = (bool)Call(main, "ReportTags");
+                using (FormMain main = MainWithTags("30001111", "30002222")) withMinusOne = (bool)MainWindowTests.Call(main, "ReportTags");
+                using (FormMain main = MainWithTags("30002222")) without = (bool)MainWindowTests.Call(main, "ReportTags");
             }
             finally
             {
@@ -151,7 +145,7 @@ namespace PortalDemo.Tests
             {
                 DataGridView grid = (DataGridView)main.Controls.Find("dataGridView1", true)[0];
                 grid.Rows[0].Selected = true;
-                Call(main, "btnTest_Click", null, EventArgs.Empty);
+                MainWindowTests.Call(main, "btnTest_Click", null, EventArgs.Empty);
                 // EA、长度8、工作模式1、0x92、EPC长度4、EPC、校验
                 Assert.Equal(new byte[] { 0xEA, 0x00, 0x08, 0x01, 0x92, 0x04, 0x30, 0x00, 0x11, 0x22, 0x14 }, Read(gate.GetStream(), 11));
             }
