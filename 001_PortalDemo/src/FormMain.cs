@@ -810,10 +810,8 @@ namespace PortalDemo
             fgc.Dispose();
 
             string errStr = "";
-            if (Common.Gate.Gate_Ctrb_GetModuleType(out errStr) == ProtocolVersion.ZALTAZO)
-            {
-                dataGridView1.Columns["UserData"].Visible = true;
-            }
+            // UserData列只在ZALTAZO模块时显示，随对话框里设置的模块类型变化
+            dataGridView1.Columns["UserData"].Visible = Common.Gate.Gate_Ctrb_GetModuleType(out errStr) == ProtocolVersion.ZALTAZO;
         }
 
         //门禁业务
