@@ -188,7 +188,7 @@ namespace GateSimulator
                     lock (link.Rx)
                     {
                         link.Rx.AddRange(buff.Take(n));
-                        frames = SplitFrames(link.Rx);
+                        frames = readerProto != null ? SplitReaderFrames(link.Rx) : SplitFrames(link.Rx);
                     }
                     foreach (byte[] frame in frames)
                     {
@@ -196,7 +196,7 @@ namespace GateSimulator
                         byte[] reply;
                         try
                         {
-                            reply = HandleFrame(link, frame);
+                            reply = readerProto != null ? HandleReaderFrame(frame) : HandleFrame(link, frame);
                         }
                         catch (Exception e)
                         {
@@ -233,6 +233,7 @@ namespace GateSimulator
         /// </summary>
         internal void Broadcast(byte[] frame)
         {
+            if (readerProto != null && (frame = ReaderFrame(frame)) == null) return;
             List<Link> all;
             lock (sync) all = links.ToList();
             if (all.Count == 0) Print("-> (no host) " + FrameName(frame) + ": " + Hex.Text(frame));

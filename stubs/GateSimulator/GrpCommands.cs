@@ -152,6 +152,7 @@ namespace GateSimulator
         /// </summary>
         private static string FrameName(byte[] f)
         {
+            if (f[0] != 0xEA) return SubName(f);
             string name;
             if (!GrpNames.TryGetValue(f[4], out name)) name = "unknown";
             name = f[4].ToString("X2") + " " + name;

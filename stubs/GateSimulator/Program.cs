@@ -1,6 +1,8 @@
 // Stand-in for the gate device (stubs/GateSimulator): the console program. Not the device's firmware.
-// Usage: mono GateSimulator.exe <port> [tagsFile]; then type commands (help) on standard input.
+// Usage: mono GateSimulator.exe <port> [tagsFile] [--reader ZALTAZO|LRP|RRP]; then type commands (help) on standard input.
+// With --reader it answers as one standalone reader of that protocol instead of a gate.
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace GateSimulator
@@ -10,12 +12,14 @@ namespace GateSimulator
         private static int Main(string[] args)
         {
             int port;
-            if (args.Length < 1 || !int.TryParse(args[0], out port) || port < 1 || port > 65535)
+            int r = Array.IndexOf(args, "--reader");
+            string reader = r > 0 && r + 1 < args.Length ? args[r + 1] : null;
+            if (args.Length < 1 || !int.TryParse(args[0], out port) || port < 1 || port > 65535 || (r > 0 && !GateServer.ReaderProtocols.Contains(reader)))
             {
-                Console.WriteLine("usage: GateSimulator.exe <port> [tagsFile]");
+                Console.WriteLine("usage: GateSimulator.exe <port> [tagsFile] [--reader ZALTAZO|LRP|RRP]");
                 return 2;
             }
-            GateServer gate = new GateServer(port, args.Length > 1 ? args[1] : null);
+            GateServer gate = new GateServer(port, args.Length > 1 && r != 1 ? args[1] : null, reader);
             try
             {
                 gate.Start();

@@ -352,8 +352,8 @@ namespace PortalAPI.Protocol.LRP
         }
         /// <summary>
         /// isStop is shared by all scan loops. Starting any scan resets it, which can revive
-        /// another loop that is still running. With isLoop false, only one pass is made over the
-        /// antennas.
+        /// another loop that is still running. With isLoop false, isStop starts true and the loop
+        /// keeps that as once, so one whole pass is made over the antennas.
         /// </summary>
         public bool ScanEPC(byte antenna, bool isLoop, out string errStr)
         {
@@ -391,12 +391,13 @@ namespace PortalAPI.Protocol.LRP
             if ((antenna & 0x20) > 0) { ant.Add(5); }
             if ((antenna & 0x40) > 0) { ant.Add(6); }
             if ((antenna & 0x80) > 0) { ant.Add(7); }
+            bool once = isStop;
             do
             {
                 #region inventory
                 foreach (byte a in ant)
                 {
-                    if (isStop) { break; }
+                    if (isStop && !once) { break; }
                     WorkAntennaConfig setAnt = new WorkAntennaConfig(a);
                     if (Send(setAnt))
                     {
@@ -445,12 +446,13 @@ namespace PortalAPI.Protocol.LRP
             if ((antenna & 0x20) > 0) { ant.Add(5); }
             if ((antenna & 0x40) > 0) { ant.Add(6); }
             if ((antenna & 0x80) > 0) { ant.Add(7); }
+            bool once = isStop;
             do
             {
                 #region inventory
                 foreach (byte a in ant)
                 {
-                    if (isStop) { break; }
+                    if (isStop && !once) { break; }
                     WorkAntennaConfig setAnt = new WorkAntennaConfig(a);
                     if (Send(setAnt))
                     {
@@ -603,12 +605,13 @@ namespace PortalAPI.Protocol.LRP
                 if ((param.Antenna & 0x40) > 0) { ant.Add(6); }
                 if ((param.Antenna & 0x80) > 0) { ant.Add(7); }
                 #endregion
+                bool once = isStop;
                 do
                 {
                     #region inventory
                     foreach (byte a in ant)
                     {
-                        if (isStop) { break; }
+                        if (isStop && !once) { break; }
                         WorkAntennaConfig setAnt = new WorkAntennaConfig(a);
                         if (Send(setAnt))
                         {

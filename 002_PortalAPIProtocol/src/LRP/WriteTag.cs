@@ -22,8 +22,8 @@ namespace PortalAPI.Protocol.LRP
         public WriteTag(WriteTagParameter writeParam)
         {
             this.writeParam = writeParam;
-            // Three header bytes plus the password and data lengths.
-            int count = 3;
+            // Four header bytes (bank, pointer, EPC flag, word count) plus the password and data lengths.
+            int count = 4;
             if (writeParam.AccessPassword != null)
             {
                 count += writeParam.AccessPassword.Length;
