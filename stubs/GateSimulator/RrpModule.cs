@@ -108,7 +108,9 @@ namespace GateSimulator
                 case 0x82: // 盘点：[次数2]，0为一直盘点；先回一个空的应答
                     {
                         int count = body.Length >= 2 ? (body[0] << 8) + body[1] : 0;
-                        gate.StartReport("RRP " + module, t => GateServer.WrapA2(0x03, module, TagFrame(t)), count == 0 ? -1 : count);
+                        byte mask = (gate.Get(key + "28") ?? new byte[] { 0x00, 0x0F })[1];
+                        bool tid = (gate.Get(key + "70") ?? new byte[] { 0x00 })[0] == 1;
+                        gate.StartReport("RRP " + module, t => GateServer.WrapA2(0x03, module, TagFrame(t, tid)), count == 0 ? -1 : count, t => GateServer.OnModule(t, module, mask));
                         r = new byte[0];
                     }
                     break;
@@ -131,16 +133,16 @@ namespace GateSimulator
 
         #region 标签上报
         /// <summary>
-        /// 盘点应答(0x83)：[PC2][EPC][TID][RSSI2 ×10][ant]
+        /// 盘点应答(0x83)：[PC2][EPC][TID][RSSI2 ×10][ant]；EPC+TID模式时才带TID
         /// </summary>
-        internal static byte[] TagFrame(Tag t)
+        internal static byte[] TagFrame(Tag t, bool withTid = true)
         {
-            return Frame(0x83, TagBody(t));
+            return Frame(0x83, TagBody(t, withTid));
         }
 
-        private static byte[] TagBody(Tag t)
+        private static byte[] TagBody(Tag t, bool withTid = true)
         {
-            return GateServer.Concat(t.PC, t.EPC, t.TID ?? new byte[0], t.Rssi10, new byte[] { t.Antenna });
+            return GateServer.Concat(t.PC, t.EPC, (withTid ? t.TID : null) ?? new byte[0], t.Rssi10, new byte[] { t.Antenna });
         }
         #endregion
     }
