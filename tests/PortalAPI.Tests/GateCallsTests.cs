@@ -9,19 +9,6 @@ namespace PortalAPI.Tests
     /// </summary>
     public class GateCallsTests
     {
-        /// <summary>
-        /// 设置模块类型后重新连接，连接时读回模块类型
-        /// </summary>
-        private static void UseModule(GateFixture f, ProtocolVersion module)
-        {
-            string errStr;
-            f.Gate.Connect();
-            Assert.True(f.Gate.Gate_Ctrb_SetModuleType(module, out errStr));
-            f.Gate.Disconnect();
-            Assert.True(f.Gate.Connect());
-            Assert.Equal(module, f.Gate.ReaderProtocol);
-        }
-
         #region 控制盒
         [Fact]
         public void AccessEpcListFollowsAddDeleteClean()
@@ -110,7 +97,7 @@ namespace PortalAPI.Tests
             using (GateFixture f = new GateFixture())
             {
                 string errStr;
-                UseModule(f, module);
+                f.UseModule(module);
                 Dictionary<byte, byte> powers = new Dictionary<byte, byte> { { 1, 18 }, { 2, 22 }, { 3, 25 }, { 4, 27 } };
                 Assert.True(f.Gate.Gate_SetPowerList(new Dictionary<byte, Dictionary<byte, byte>> { { 2, powers } }, out errStr));
                 Dictionary<byte, Dictionary<byte, byte>> table = f.Gate.Gate_GetPowerList(out errStr);
@@ -126,7 +113,7 @@ namespace PortalAPI.Tests
             using (GateFixture f = new GateFixture())
             {
                 string errStr;
-                UseModule(f, module);
+                f.UseModule(module);
                 Assert.True(f.Gate.SetFrequency(new FrequencyParameter { FrequencyBand = FrequencyArea.FCC, FrequencyList = new byte[] { 4, 5, 6 } }, out errStr));
                 FrequencyParameter p = f.Gate.GetFrequency(out errStr);
                 Assert.Equal(FrequencyArea.FCC, p.FrequencyBand);
@@ -154,7 +141,7 @@ namespace PortalAPI.Tests
             using (GateFixture f = new GateFixture())
             {
                 string errStr;
-                UseModule(f, ProtocolVersion.LRP);
+                f.UseModule(ProtocolVersion.LRP);
                 f.Command("tag 300055556666 E2801170A1B2 2 -58");
                 RxdTagData tag = f.Gate.ReadTag(new ReadTagParameter { MemoryBank = MemoryBank.TIDMemory, MemoryBankPtr = 0, MemoryBankLen = 3 }, out errStr);
                 Assert.Equal(new byte[] { 0xE2, 0x80, 0x11, 0x70, 0xA1, 0xB2 }, tag.TID);

@@ -32,6 +32,19 @@ namespace PortalAPI.Tests
         }
 
         /// <summary>
+        /// 设置模块类型后重新连接，连接时读回模块类型
+        /// </summary>
+        public void UseModule(ProtocolVersion module)
+        {
+            string errStr;
+            Gate.Connect();
+            Xunit.Assert.True(Gate.Gate_Ctrb_SetModuleType(module, out errStr));
+            Gate.Disconnect();
+            Xunit.Assert.True(Gate.Connect());
+            Xunit.Assert.Equal(module, Gate.ReaderProtocol);
+        }
+
+        /// <summary>
         /// 等待条件成立，最多2秒
         /// </summary>
         public static bool WaitFor(Func<bool> condition)

@@ -72,6 +72,15 @@ namespace PortalAPI.Tests
         }
 
         [Fact]
+        public void RrpErrorFrameDecodesAsErrorMessage()
+        {
+            // A5 5A, 总长度9, 类型FF, 错误码01, 异或校验, 0D 0A
+            byte[] frame = { 0xA5, 0x5A, 0x00, 0x09, 0xFF, 0x01, 0x00, 0x0D, 0x0A };
+            frame[6] = Protocol.RRP.Checksum.ComputeCRC(frame, 6);
+            Assert.IsType<Protocol.RRP.RXDErrMsg>(new Protocol.RRP.Decode().ParseMessageNotification(frame));
+        }
+
+        [Fact]
         public void ConfigFileFindsShippedGate()
         {
             ConfigFileItem item = new ConfigFile().FindReaderItem("Gate1");
