@@ -387,13 +387,14 @@ namespace PortalDemo
             temp.NO = (byte)lstEas.SelectedIndex;
             temp.Enabled = lstEas.GetItemChecked(lstEas.SelectedIndex);
             // An unchecked group is written with 16-byte empty EPC and mask buffers. Only a
-            // checked group takes the text box values.
+            // checked group takes the text box values, padded with zeros to the 16-byte EPC and
+            // mask fields that the group query reads back.
             temp.EPC = new byte[16];
             temp.Mask = new byte[16];
             if (lstEas.GetItemChecked(lstEas.SelectedIndex))
             {
-                temp.EPC = Util.ConvertHexStringToByteArray(txtEasData.Text.Trim());
-                temp.Mask = Util.ConvertHexStringToByteArray(txtEasMask.Text.Trim());
+                temp.EPC = Util.ConvertHexStringToByteArray(txtEasData.Text.Trim().PadRight(32, '0'));
+                temp.Mask = Util.ConvertHexStringToByteArray(txtEasMask.Text.Trim().PadRight(32, '0'));
             }
             if (Common.Gate.Gate_SetEasMaskMatch(temp, out error))
             {
@@ -405,13 +406,13 @@ namespace PortalDemo
 
         private void lstEas_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            // This handler reads the group at SelectedIndex, not e.Index. So ticking an item that
-            // is not selected updates the selected group instead.
+            // The ticked item's group (e.Index) is read and written, whichever item is selected.
+            // Nothing is written while no item is selected.
             if (lstEas.SelectedIndex == -1)
                 return;
 
             string error;
-            EasMatchParameter temp = Common.Gate.Gate_GetEasMaskMatch((byte)lstEas.SelectedIndex, out error);
+            EasMatchParameter temp = Common.Gate.Gate_GetEasMaskMatch((byte)e.Index, out error);
             if (temp != null)
             {
                 // ItemCheck fires before the item's state changes, so the new state comes from
@@ -518,33 +519,35 @@ namespace PortalDemo
         {
             string error;
             byte[] temp = new byte[11];
-            // The frame length follows the last query: 19 bytes while the antenna 5–8 boxes are
-            // enabled, 11 bytes otherwise.
-            if (cbR1Ant5.Enabled)
+            // The frame length follows the last query: 19 bytes once the antenna 5–8 boxes hold a
+            // choice (a 19-byte reply fills them), 11 bytes otherwise. Their Enabled state is not
+            // used, since it also goes false when reader 1 is unticked.
+            if (cbR1Ant5.SelectedIndex != -1)
                 temp = new byte[19];
             temp[0] = (byte)(rbWorkReaderLoop.Checked ? 1 : 0);
             temp[1] = (byte)(ckbReader1.Checked ? 1 : 0);
             temp[2] = (byte)(ckbReader2.Checked ? 1 : 0);
-            // Each antenna byte is 1 when the antenna is polled and 255 when it is set to not poll
-            // (list index 1). The query side reads any value above 7 as not polled.
-            temp[3] = (byte)(cbR1Ant1.SelectedIndex == 1 ? 255 : 1);
+            // Each antenna byte is the antenna's index within its reader (0-7) when it is polled,
+            // as CommonGate reads a slot, and 255 when it is set to not poll (list index 1). The
+            // query side reads any value above 7 as not polled.
+            temp[3] = (byte)(cbR1Ant1.SelectedIndex == 1 ? 255 : 0);
             temp[4] = (byte)(cbR1Ant2.SelectedIndex == 1 ? 255 : 1);
-            temp[5] = (byte)(cbR1Ant3.SelectedIndex == 1 ? 255 : 1);
-            temp[6] = (byte)(cbR1Ant4.SelectedIndex == 1 ? 255 : 1);
-            temp[7] = (byte)(cbR2Ant1.SelectedIndex == 1 ? 255 : 1);
+            temp[5] = (byte)(cbR1Ant3.SelectedIndex == 1 ? 255 : 2);
+            temp[6] = (byte)(cbR1Ant4.SelectedIndex == 1 ? 255 : 3);
+            temp[7] = (byte)(cbR2Ant1.SelectedIndex == 1 ? 255 : 0);
             temp[8] = (byte)(cbR2Ant2.SelectedIndex == 1 ? 255 : 1);
-            temp[9] = (byte)(cbR2Ant3.SelectedIndex == 1 ? 255 : 1);
-            temp[10] = (byte)(cbR2Ant4.SelectedIndex == 1 ? 255 : 1);
+            temp[9] = (byte)(cbR2Ant3.SelectedIndex == 1 ? 255 : 2);
+            temp[10] = (byte)(cbR2Ant4.SelectedIndex == 1 ? 255 : 3);
             if (temp.Length > 11)
             {
-                temp[11] = (byte)(cbR1Ant5.SelectedIndex == 1 ? 255 : 1);
-                temp[12] = (byte)(cbR1Ant6.SelectedIndex == 1 ? 255 : 1);
-                temp[13] = (byte)(cbR1Ant7.SelectedIndex == 1 ? 255 : 1);
-                temp[14] = (byte)(cbR1Ant8.SelectedIndex == 1 ? 255 : 1);
-                temp[15] = (byte)(cbR2Ant5.SelectedIndex == 1 ? 255 : 1);
-                temp[16] = (byte)(cbR2Ant6.SelectedIndex == 1 ? 255 : 1);
-                temp[17] = (byte)(cbR2Ant7.SelectedIndex == 1 ? 255 : 1);
-                temp[18] = (byte)(cbR2Ant8.SelectedIndex == 1 ? 255 : 1);
+                temp[11] = (byte)(cbR1Ant5.SelectedIndex == 1 ? 255 : 4);
+                temp[12] = (byte)(cbR1Ant6.SelectedIndex == 1 ? 255 : 5);
+                temp[13] = (byte)(cbR1Ant7.SelectedIndex == 1 ? 255 : 6);
+                temp[14] = (byte)(cbR1Ant8.SelectedIndex == 1 ? 255 : 7);
+                temp[15] = (byte)(cbR2Ant5.SelectedIndex == 1 ? 255 : 4);
+                temp[16] = (byte)(cbR2Ant6.SelectedIndex == 1 ? 255 : 5);
+                temp[17] = (byte)(cbR2Ant7.SelectedIndex == 1 ? 255 : 6);
+                temp[18] = (byte)(cbR2Ant8.SelectedIndex == 1 ? 255 : 7);
             }
 
             if (Common.Gate.Gate_SetWorkReader(temp, out error))
@@ -699,32 +702,33 @@ namespace PortalDemo
         private void btnGpiQuery_Click(object sender, EventArgs e)
         {
             string error;
-            // Each reply is keyed by port number, so port n's level is read at key n. The value is
-            // used directly as the list index: 0 is low, 1 is high.
+            // Each reply is keyed by port number, so port n's level is read at key n. Level 1
+            // (high) shows 高 and any other level (0 none, 2 low, 3 edge) shows 低, so a level
+            // above 1 does not throw on the two-item list.
             Dictionary<byte, byte> temp = Common.Gate.Gate_GetGpi(1, out error);
             if(temp != null)
-                this.cbGPI1.SelectedIndex = temp[1];
+                this.cbGPI1.SelectedIndex = temp[1] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp2 = Common.Gate.Gate_GetGpi(2, out error);
             if (temp2 != null)
-                this.cbGPI2.SelectedIndex = temp2[2];
+                this.cbGPI2.SelectedIndex = temp2[2] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp3 = Common.Gate.Gate_GetGpi(3, out error);
             if (temp3 != null)
-                this.cbGPI3.SelectedIndex = temp3[3];
+                this.cbGPI3.SelectedIndex = temp3[3] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp4 = Common.Gate.Gate_GetGpi(4, out error);
             if (temp4 != null)
-                this.cbGPI4.SelectedIndex = temp4[4];
+                this.cbGPI4.SelectedIndex = temp4[4] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp5 = Common.Gate.Gate_GetGpi(5, out error);
             if (temp5 != null)
-                this.cbGPI5.SelectedIndex = temp5[5];
+                this.cbGPI5.SelectedIndex = temp5[5] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp6 = Common.Gate.Gate_GetGpi(6, out error);
             if (temp6 != null)
-                this.cbGPI6.SelectedIndex = temp6[6];
+                this.cbGPI6.SelectedIndex = temp6[6] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp7 = Common.Gate.Gate_GetGpi(7, out error);
             if (temp7 != null)
-                this.cbGPI7.SelectedIndex = temp7[7];
+                this.cbGPI7.SelectedIndex = temp7[7] == 1 ? 1 : 0;
             Dictionary<byte, byte> temp8 = Common.Gate.Gate_GetGpi(8, out error);
             if (temp8 != null)
-                this.cbGPI8.SelectedIndex = temp8[8];
+                this.cbGPI8.SelectedIndex = temp8[8] == 1 ? 1 : 0;
         }
 
         private void btnGpoConfig_Click(object sender, EventArgs e)
@@ -1295,6 +1299,8 @@ namespace PortalDemo
             // 
             // panel1
             // 
+            // 当前工作读写器 (groupBox8) sits right of the panel's width, so the panel scrolls to it.
+            this.panel1.AutoScroll = true;
             this.panel1.BackColor = System.Drawing.Color.White;
             this.panel1.Controls.Add(this.groupBox14);
             this.panel1.Controls.Add(this.groupBox13);
