@@ -198,10 +198,13 @@ namespace PortalDemo.Tests
         {
             Connect();
             string errStr;
-            Get<CheckBox>("chbEasEnable").Checked = true;
-            Assert.Equal(1, Common.Gate.Gate_GetEas(out errStr).Mode);
-            Get<CheckBox>("chbEasEnable").Checked = false;
+            CheckBox eas = Get<CheckBox>("chbEasEnable");
+            eas.Checked = true;
+            eas.Checked = false;
             Assert.Equal(2, Common.Gate.Gate_GetEas(out errStr).Mode);
+            // 从关闭(2)打开时为模式1
+            eas.Checked = true;
+            Assert.Equal(1, Common.Gate.Gate_GetEas(out errStr).Mode);
         }
 
         [Fact]
