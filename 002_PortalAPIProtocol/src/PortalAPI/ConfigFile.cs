@@ -9,8 +9,6 @@ namespace PortalAPI
     /// </summary>
     public class ConfigFileItem
     {
-        public string Name;
-
         /// <summary>
         /// 协议（ProtocolVersion的名称）
         /// </summary>
@@ -77,7 +75,6 @@ namespace PortalAPI
                 if ((string)e.Attribute("Name") == readerName)
                 {
                     ConfigFileItem item = new ConfigFileItem();
-                    item.Name = readerName;
                     item.Protocol = (string)e.Attribute("Protocol");
                     item.PortType = (string)e.Attribute("PortType");
                     item.ConnStr = (string)e.Attribute("ConnStr");
