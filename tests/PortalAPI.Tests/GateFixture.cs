@@ -14,7 +14,8 @@ namespace PortalAPI.Tests
         public readonly GateServer Server;
         public readonly CommonGate Gate;
 
-        public GateFixture()
+        /// <param name="wrap">测试可以把连接替身的端口包一层</param>
+        public GateFixture(Func<IPort, IPort> wrap = null)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -22,7 +23,8 @@ namespace PortalAPI.Tests
             probe.Stop();
             Server = new GateServer(port, null);
             Server.Start();
-            Gate = new CommonGate("Gate1", new TcpPort("127.0.0.1:" + port));
+            IPort tcp = new TcpPort("127.0.0.1:" + port);
+            Gate = new CommonGate("Gate1", wrap == null ? tcp : wrap(tcp));
         }
 
         public void Command(string line)

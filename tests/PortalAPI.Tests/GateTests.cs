@@ -61,6 +61,69 @@ namespace PortalAPI.Tests
             }
         }
 
+        /// <summary>
+        /// 把下一个透传应答（A1）压到模块的标签上传（A2）之后，如同标签不断上传时那样
+        /// </summary>
+        private class UploadBeforeReplyPort : IPort
+        {
+            private readonly IPort inner;
+            private readonly List<byte> rx = new List<byte>();
+            private readonly Queue<byte[]> frames = new Queue<byte[]>();
+            private byte[] held;
+            public volatile bool Hold;
+
+            public UploadBeforeReplyPort(IPort inner) { this.inner = inner; }
+            public string ConnStr { get { return inner.ConnStr; } }
+            public PortType Port { get { return inner.Port; } }
+            public void Open() { inner.Open(); }
+            public void Close() { inner.Close(); }
+            public void Write(byte[] data) { inner.Write(data); }
+
+            public int Read(byte[] buffer)
+            {
+                while (frames.Count == 0)
+                {
+                    int n = inner.Read(buffer);
+                    if (n <= 0) return n;
+                    for (int i = 0; i < n; i++) rx.Add(buffer[i]);
+                    // EA LEN_H LEN_L ADDR CMD ...，帧长为LEN+3
+                    while (rx.Count >= 5 && rx.Count >= (rx[1] << 8) + rx[2] + 3)
+                    {
+                        int len = (rx[1] << 8) + rx[2] + 3;
+                        byte[] f = rx.GetRange(0, len).ToArray();
+                        rx.RemoveRange(0, len);
+                        if (Hold && f[4] == 0xA1) { held = f; Hold = false; continue; }
+                        frames.Enqueue(f);
+                        if (held != null && f[4] == 0xA2) { frames.Enqueue(held); held = null; }
+                    }
+                }
+                byte[] next = frames.Dequeue();
+                next.CopyTo(buffer, 0);
+                return next.Length;
+            }
+        }
+
+        [Fact]
+        public void PassThroughReplyIsNotTakenFromTagUpload()
+        {
+            UploadBeforeReplyPort port = null;
+            using (GateFixture f = new GateFixture(p => port = new UploadBeforeReplyPort(p)))
+            {
+                string errStr;
+                List<RxdTagData> tags = new List<RxdTagData>();
+                f.Command("tag 3000ABCD 5 -50");    // 模块2的天线1
+                Assert.True(f.Gate.Connect());
+                f.Gate.OnTagDataReceived += (gateName, tag) => { lock (tags) tags.Add(tag); };
+                Assert.True(f.Gate.Gate_Inventory(new ScanTagParameter { Antenna = 0x0F }, 2, out errStr), errStr);
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+                lock (tags) tags.Clear();
+                // 模块1的停止应答在模块2上传标签之后到达
+                port.Hold = true;
+                Assert.True(f.Gate.Gate_StopInventory(out errStr), errStr);
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+            }
+        }
+
         [Fact]
         public void StoppedGateDropsLinkAndReportsBrokenNetwork()
         {

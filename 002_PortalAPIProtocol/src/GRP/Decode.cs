@@ -259,9 +259,12 @@ namespace PortalAPI.Protocol.GRP
             return flag;
         }
 
+        /// <summary>
+        /// 应答按帧里的命令字匹配：模块上传的0xA2不是0xA1透传指令的应答
+        /// </summary>
         uint Core.IProcess.GetMessageID(byte[] rxMsg)
         {
-            return getRxMessageID(rxMsg);
+            return rxMsg[4];
         }
 
         /// <summary>
@@ -277,7 +280,8 @@ namespace PortalAPI.Protocol.GRP
             {
                 // The message ID is the single byte at index 4.
                 messageID = msg[4];//协议版本low_address,messageID
-                // ID 0xA2 is handled as 0xA1, so both map to the same message type.
+                // ID 0xA2 is handled as 0xA1, so both map to the same message type (for decoding
+                // only; replies are matched by IProcess.GetMessageID).
                 if (messageID == 0xA2)
                 {
                     messageID = 0xA1;
