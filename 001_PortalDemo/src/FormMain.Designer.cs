@@ -1600,6 +1600,7 @@ namespace PortalDemo
             // 
             // btnTest
             // 
+            this.btnTest.Enabled = false;
             this.btnTest.ForeColor = System.Drawing.Color.Black;
             this.btnTest.Location = new System.Drawing.Point(920, 55);
             this.btnTest.Name = "btnTest";

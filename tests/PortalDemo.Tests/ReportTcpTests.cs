@@ -141,13 +141,25 @@ namespace PortalDemo.Tests
         public void WhitelistButtonSendsSelectedEpcAsAccessFrame()
         {
             using (FormMain main = MainWithTags("30001122"))
-            using (TcpClient gate = ConnectGate())
             {
-                DataGridView grid = (DataGridView)main.Controls.Find("dataGridView1", true)[0];
-                grid.Rows[0].Selected = true;
-                MainWindowTests.Call(main, "btnTest_Click", null, EventArgs.Empty);
-                // EA、长度8、工作模式1、0x92、EPC长度4、EPC、校验
-                Assert.Equal(new byte[] { 0xEA, 0x00, 0x08, 0x01, 0x92, 0x04, 0x30, 0x00, 0x11, 0x22, 0x14 }, Read(gate.GetStream(), 11));
+                Button button = (Button)main.Controls.Find("btnTest", true)[0];
+                Assert.False(button.Enabled);
+                using (TcpClient gate = ConnectGate())
+                {
+                    // 门禁连入后的处理，弹出的提示框由计时器关掉
+                    using (System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        close.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(open => open != main).ToList()) f.Close(); };
+                        close.Start();
+                        MainWindowTests.Call(main, "OnClientConnected");
+                    }
+                    Assert.True(button.Enabled);
+                    DataGridView grid = (DataGridView)main.Controls.Find("dataGridView1", true)[0];
+                    grid.Rows[0].Selected = true;
+                    MainWindowTests.Call(main, "btnTest_Click", null, EventArgs.Empty);
+                    // EA、长度8、工作模式1、0x92、EPC长度4、EPC、校验
+                    Assert.Equal(new byte[] { 0xEA, 0x00, 0x08, 0x01, 0x92, 0x04, 0x30, 0x00, 0x11, 0x22, 0x14 }, Read(gate.GetStream(), 11));
+                }
             }
         }
     }
