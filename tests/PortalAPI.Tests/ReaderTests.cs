@@ -174,6 +174,19 @@ namespace PortalAPI.Tests
             }
         }
 
+        [Fact]
+        public void LrpReadTagReadsSelectedTagOnGivenAntenna()
+        {
+            using (Stand s = new Stand("LRP"))
+            {
+                s.Server.Command("tag 300055667788 E28011602000AABBCCDD0002 2 -50", out s.ErrStr);
+                s.Connect();
+                byte[] select = { 0x01, 0x00, 0x20, 0x30, 0x30, 0x00, 0x55, 0x66, 0x77, 0x88 };
+                RxdTagData read = s.Reader.ReadTag(new ReadTagParameter { Antenna = 2, MemoryBank = MemoryBank.TIDMemory, MemoryBankLen = 6, SelectTagParameter = select }, out s.ErrStr);
+                Assert.Equal(new byte[] { 0xE2, 0x80, 0x11, 0x60, 0x20, 0x00, 0xAA, 0xBB, 0xCC, 0xDD, 0x00, 0x02 }, read.TID);
+            }
+        }
+
         [Theory]
         [InlineData("ZALTAZO", "ZALTAZO021302")]
         [InlineData("LRP", "LRP12")]

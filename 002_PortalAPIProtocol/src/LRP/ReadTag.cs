@@ -53,6 +53,12 @@ namespace PortalAPI.Protocol.LRP
             {
                 Array.Copy(param.AccessPassword, 0, msgBody, 3, param.AccessPassword.Length);
             }
+            // 带选择参数的读取先选天线和EPC匹配，读完清除匹配；盘点中的读取不带选择参数
+            if (param.SelectTagParameter != null)
+            {
+                OnExecuting += new EventHandler(ReadTag_OnExecuting);
+                OnExecuted += new EventHandler(ReadTag_OnExecuted);
+            }
         }
         #endregion
 
