@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using PortalAPI.Core;
 using PortalAPI.EntityClass;
@@ -67,7 +68,7 @@ namespace PortalAPI.Tests
         private class UploadBeforeReplyPort : IPort
         {
             private readonly IPort inner;
-            private readonly List<byte> rx = new List<byte>();
+            private readonly IProcess decode = new Protocol.GRP.Decode();
             private readonly Queue<byte[]> frames = new Queue<byte[]>();
             private byte[] held;
             public volatile bool Hold;
@@ -85,13 +86,12 @@ namespace PortalAPI.Tests
                 {
                     int n = inner.Read(buffer);
                     if (n <= 0) return n;
-                    for (int i = 0; i < n; i++) rx.Add(buffer[i]);
-                    // EA LEN_H LEN_L ADDR CMD ...，帧长为LEN+3
-                    while (rx.Count >= 5 && rx.Count >= (rx[1] << 8) + rx[2] + 3)
+                    byte[] data = new byte[n];
+                    Array.Copy(buffer, data, n);
+                    List<byte[]> read;
+                    decode.Parse(data, out read);
+                    foreach (byte[] f in read)
                     {
-                        int len = (rx[1] << 8) + rx[2] + 3;
-                        byte[] f = rx.GetRange(0, len).ToArray();
-                        rx.RemoveRange(0, len);
                         if (Hold && f[4] == 0xA1) { held = f; Hold = false; continue; }
                         frames.Enqueue(f);
                         if (held != null && f[4] == 0xA2) { frames.Enqueue(held); held = null; }
