@@ -39,6 +39,7 @@ namespace PortalDemo
                 }
                 catch
                 {//绑定监听失败，端口已占用
+                    ServerSocket.Close();
                     return false;
                 }
                 ServerSocket.Listen(1000);//开始监听
@@ -72,10 +73,13 @@ namespace PortalDemo
         public void CloseServer()
         {
             // Clearing the flag stops the accept loop; Close makes a blocked Accept throw so the
-            // loop can see the flag. It does not stop ReceiveData.
+            // loop can see the flag. The connected client is closed as well. It does not stop
+            // ReceiveData.
             Flag_Listen = false;
             if (ServerSocket != null)
                 ServerSocket.Close();
+            if (socketclient != null)
+                socketclient.Close();
         }
 
 
@@ -85,9 +89,13 @@ namespace PortalDemo
             {
                 try
                 {
-                    // A new connection overwrites socketclient, so the earlier client is no longer
-                    // read.
+                    // A new connection replaces socketclient; the earlier client is closed and its
+                    // unparsed bytes are dropped.
+                    Socket earlier = socketclient;
                     socketclient = ServerSocket.Accept();                    
+                    if (earlier != null)
+                        earlier.Close();//关闭之前的客户端
+                    recvbuff = null;//丢弃之前客户端未解析完的数据
                     // A 100 ms receive timeout makes Receive throw when idle; the receive loop
                     // skips it and reads again, so it also moves on to a newer client.
                     socketclient.ReceiveTimeout = 100;
@@ -193,7 +201,7 @@ namespace PortalDemo
                     recvbuff = null;
                     int first = 0;
                     int start = 0;
-                    while (first < buf.Length - 1)
+                    while (first < buf.Length)
                     {
                         if (buf[first] == 0xEA)
                         {
