@@ -111,7 +111,8 @@ namespace PortalAPI.Protocol.ZALTAZO
                 if (ZALTAZO.Common.Validate(value))
                 {
                     this.IsRS485 = ZALTAZO.Common.IsRS485(value);
-                    if (ZALTAZO.Common.GetMessageID(value) == this.msgType)
+                    // RS485帧的ID低字节是地址，去掉后才是消息类型
+                    if ((ZALTAZO.Common.GetMessageID(value) >> (IsRS485 ? 8 : 0)) == this.msgType)
                     {
                         if (IsRS485)
                         {

@@ -34,8 +34,9 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     IsRS485 = ZALTAZO.Common.IsRS485(value);
                     // Only a frame whose type matches this class's msgType fills address, body and
-                    // crc; others leave the earlier field values untouched.
-                    if (ZALTAZO.Common.GetMessageID(value) == this.msgType)
+                    // crc; others leave the earlier field values untouched. An RS485 frame's ID
+                    // carries the address in its low byte, so that byte is shifted off first.
+                    if ((ZALTAZO.Common.GetMessageID(value) >> (IsRS485 ? 8 : 0)) == this.msgType)
                     {
                         if (IsRS485)
                             address = value[3];

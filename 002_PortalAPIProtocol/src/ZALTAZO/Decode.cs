@@ -65,9 +65,15 @@ namespace PortalAPI.Protocol.ZALTAZO
                         if (tmpBuff[index] == (byte)0xAA)
                         {
                             int msgMinLength = 7;
-                            // Length is read at offset 3, which assumes no RS485 address byte; the
-                            // minimum frame is 7 bytes (header, 2 type, 2 length, 2 CRC).
+                            // Length is read at offset 3; the minimum frame is 7 bytes (header, 2
+                            // type, 2 length, 2 CRC). An RS485 frame (0x20 in the first type byte)
+                            // has an address byte before the length: offset 4, at least 8 bytes.
                             int lengthOffset = 3;
+                            if (index + 1 < tmpBuff.Length && (tmpBuff[index + 1] & 0x20) > 0)
+                            {
+                                lengthOffset = 4;
+                                msgMinLength = 8;
+                            }
                             if (index > tmpBuff.Length - msgMinLength)
                             {
                                 recvbuff = new byte[tmpBuff.Length - index];

@@ -32,7 +32,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                     {
                         // The first word becomes the major part in hex, and each hex digit of the
                         // second word becomes a dotted part: 00 01 01 23 gives "1.0.1.2.3".
-                        ret = ((buff[0] << 8) + buff[1]).ToString("X");
+                        ret = ((buff[0] << 8) + buff[1]).ToString("X") + ".";
                         string version = ((buff[2] << 8) + buff[3]).ToString("X4");
                         for (int i = 0; i < version.Length; ++i)
                         {

@@ -72,16 +72,13 @@ namespace PortalAPI.Protocol.ZALTAZO
                     DateTime c = DateTime.MinValue;
                     if (buff.Length >= 2 + 8)
                     {
-                        // Bytes 2 to 5 form a big-endian seconds count, and bytes 6 to 9 a second
-                        // big-endian count in 100-microsecond units.
-                        int ms = (buff[2] << 24) + (buff[3] << 16) + (buff[4] << 8) + (buff[5]);
+                        // Bytes 2 to 5 form a big-endian count of seconds since 1970, and bytes 6
+                        // to 9 a big-endian count of microseconds (10 ticks each).
+                        uint ms = (uint)((buff[2] << 24) + (buff[3] << 16) + (buff[4] << 8) + (buff[5]));
                         int ms100 = (buff[6] << 24) + (buff[7] << 16) + (buff[8] << 8) + (buff[9]);
-                        // Both products are computed in int before widening to long, so seconds
-                        // above about 214 overflow. The result counts ticks from year 1, not from
-                        // 1970.
-                        long temp = ms * 10000000 + ms100 * 10;
+                        long temp = ms * 10000000L + ms100 * 10L;
 
-                        c = new DateTime(temp, DateTimeKind.Utc);
+                        c = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddTicks(temp);
                     }
                     return c;
                 }

@@ -92,6 +92,9 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     // The RSSI byte holds a 3-bit mantissa and a 5-bit exponent. For example 0x58
                     // gives exponent 11 and mantissa 0, so 20*log10(2048) - 110 is about -43.8.
+                    // A report without the optional RSSI field gives 0.
+                    if (rssi == null)
+                        return 0;
                     int Mantissa = rssi[0] & 0x07;
                     int Exponent = rssi[0] >> 3;
                     double tempRSSI = 20 * Math.Log10(Math.Pow(2, Exponent) * (1 + Mantissa / Math.Pow(2, 3))) - 110;
@@ -155,7 +158,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                     int scandata = (this.buff[0] << 8) + this.buff[1];
                     Log.Error("taginfo:" + this.buff.Length + ", " + scandata);
                     // The optional fields are parsed only when bytes remain past offset len + 5.
-                    // Without them, rssi stays null and reading RSSI throws.
+                    // Without them, rssi stays null and RSSI reads 0.
                     if (this.buff.Length > (scandata + 5))
                     {
                         process(scandata + 5);
