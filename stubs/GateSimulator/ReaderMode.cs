@@ -115,7 +115,7 @@ namespace GateSimulator
         #region ZALTAZO
         private static readonly ushort[] ZaltazoCommands =
         {
-            0x0100, 0x0102, 0x0103, 0x0104, 0x0105, 0x0109, 0x010A, 0x0112, 0x0115, 0x0116,
+            0x0100, 0x0102, 0x0103, 0x0104, 0x0105, 0x0109, 0x010A, 0x010B, 0x010C, 0x0112, 0x0115, 0x0116,
             0x0200, 0x0207, 0x020B, 0x020C, 0x0210, 0x0211, 0x0212, 0x0213, 0x0400,
         };
 
@@ -175,6 +175,16 @@ namespace GateSimulator
                     return ok;
                 case 0x010A: // GPI：[端口][1高/0低]，端口1-4
                     return new byte[] { 1, GpiHigh(1), 2, GpiHigh(2), 3, GpiHigh(3), 4, GpiHigh(4) };
+                case 0x010B: // GPI触发：[端口0..3][启动条件][触发指令：类型2 长度2 数据][停止条件][停止时间2]
+                    if (body.Length < 9 || body[0] > 3 || (body[4] << 8) + body[5] != body.Length - 9) return fail;
+                    Set(key + "010B." + body[0], body);
+                    return ok;
+                case 0x010C: // [端口] -> [启动条件][指令长度2][指令][停止条件][停止时间2]，未设置时全为0
+                    {
+                        byte[] t = body.Length < 1 ? null : Get(key + "010B." + body[0]);
+                        if (t == null) return new byte[6];
+                        return Concat(new byte[] { t[1], (byte)((t.Length - 5) >> 8), (byte)(t.Length - 5) }, t.Skip(2).ToArray());
+                    }
                 case 0x0112: // 心跳：回显序列号
                     return body;
                 case 0x0115: // RS485：[地址][模式][波特率码0..4]

@@ -331,5 +331,77 @@ namespace PortalAPI.Tests
             }
         }
         #endregion
+
+        #region ZALTAZO
+        [Fact]
+        public void ZaltazoGpiTriggerSetThenQueried()
+        {
+            using (Stand s = new Stand("ZALTAZO"))
+            {
+                Protocol.ZALTAZO.Reader reader = new Protocol.ZALTAZO.Reader("Reader_ZALTAZO") { ProtocolVer = ProtocolVersion.ZALTAZO };
+                Assert.True(reader.Connect(out s.ErrStr));
+                Protocol.ZALTAZO.GpiTrigerParameter p = new Protocol.ZALTAZO.GpiTrigerParameter
+                {
+                    Port = Protocol.ZALTAZO.GpiTrigerParameter.GpiPort.GPI2,
+                    StartCondition = Protocol.ZALTAZO.GpiTrigerParameter.TriggerStartCondition.HighLevel,
+                    Msg = new Protocol.ZALTAZO.MsgTagInventory(new Protocol.ZALTAZO.ScanTagParameter()),
+                    StopCondition = Protocol.ZALTAZO.GpiTrigerParameter.TriggerStopCondition.Delay,
+                    StopTime = 300,
+                };
+                Assert.True(reader.Send(new Protocol.ZALTAZO.MsgGpiTriggerConfig(p)));
+                Protocol.ZALTAZO.MsgGpiTriggerQuery query = new Protocol.ZALTAZO.MsgGpiTriggerQuery(Protocol.ZALTAZO.GpiTrigerParameter.GpiPort.GPI2);
+                Assert.True(reader.Send(query));
+                Protocol.ZALTAZO.GpiTrigerParameter q = query.ReceivedMessage.GpiTriggerParam;
+                reader.Disconnect(out s.ErrStr);
+                Assert.Equal(p.StartCondition, q.StartCondition);
+                Assert.Equal(p.StopCondition, q.StopCondition);
+                Assert.Equal(300, q.StopTime);
+            }
+        }
+
+        [Fact]
+        public void ZaltazoReadTagAfterLinkLostGivesError()
+        {
+            using (Stand s = new Stand("ZALTAZO"))
+            {
+                bool broken = false;
+                s.Reader.OnBrokenNetwork += (name, e) => broken = true;
+                s.Connect();
+                s.Server.Stop();
+                Assert.True(GateFixture.WaitFor(() => broken));
+                Assert.Null(s.Reader.ReadTag(new ReadTagParameter { Antenna = 1 }, out s.ErrStr));
+                Assert.Equal(Core.ErrInfoList.ErrDictionary["FFF00"], s.ErrStr);
+            }
+        }
+
+        [Fact]
+        public void ZaltazoBadIpAddressIsNotSent()
+        {
+            using (Stand s = new Stand("ZALTAZO"))
+            {
+                s.Connect();
+                string ip = s.Reader.GetIpParameter(out s.ErrStr).IP;
+                Assert.Throws<FormatException>(() => s.Reader.SetIpParameter(new IpParameter { IP = "192.168.1.300", Subnet = "255.255.255.0", Gateway = "192.168.1.1" }, out s.ErrStr));
+                Assert.Throws<FormatException>(() => s.Reader.SetIpParameter(new IpParameter { IP = "192.168.1.50.1", Subnet = "255.255.255", Gateway = "192.168.1.1" }, out s.ErrStr));
+                Assert.Equal(ip, s.Reader.GetIpParameter(out s.ErrStr).IP);
+            }
+        }
+
+        [Fact]
+        public void ZaltazoReaderBuiltWithSettersReadsTag()
+        {
+            using (Stand s = new Stand("ZALTAZO"))
+            {
+                IReader reader = new Protocol.ZALTAZO.Reader();
+                reader.ReaderName = "Reader_ZALTAZO";
+                reader.CommPort = new ConfigFile().FindReaderItem("Reader_ZALTAZO").CreatePort();
+                reader.ProtocolVer = ProtocolVersion.ZALTAZO;
+                Assert.True(reader.Connect(out s.ErrStr));
+                RxdTagData read = reader.ReadTag(new ReadTagParameter { Antenna = 1 }, out s.ErrStr);
+                reader.Disconnect(out s.ErrStr);
+                Assert.Equal(Epc, read.EPC);
+            }
+        }
+        #endregion
     }
 }

@@ -28,8 +28,8 @@ namespace PortalAPI.Protocol.ZALTAZO
         }
 
         /// <summary>
-        /// Packs the three dotted strings into 12 bytes in IP, subnet, gateway order. Any parse
-        /// error leaves the remaining bytes zero.
+        /// Packs the three dotted strings into 12 bytes in IP, subnet, gateway order. An address
+        /// that is not four numbers 0-255 throws FormatException, so nothing wrong is sent.
         /// </summary>
         internal Byte[] getData()
         {
@@ -38,25 +38,28 @@ namespace PortalAPI.Protocol.ZALTAZO
             {
                 int i = 0;
                 string[] tmpSplit1 = this.IP.Split(new char[] { '.' });
+                if (tmpSplit1.Length != 4) throw new FormatException();
                 foreach (string str in tmpSplit1)
                 {
                     data[i] = Byte.Parse(str);
                     i++;
                 }
                 string[] tmpSplit2 = this.Subnet.Split(new char[] { '.' });
+                if (tmpSplit2.Length != 4) throw new FormatException();
                 foreach (string str in tmpSplit2)
                 {
                     data[i] = Byte.Parse(str);
                     i++;
                 }
                 string[] tmpSplit3 = this.Gateway.Split(new char[] { '.' });
+                if (tmpSplit3.Length != 4) throw new FormatException();
                 foreach (string str in tmpSplit3)
                 {
                     data[i] = Byte.Parse(str);
                     i++;
                 }
             }
-            catch{}
+            catch (Exception ex) { throw new FormatException("IP地址格式错误", ex); }
             return data;
         }
     }

@@ -61,7 +61,7 @@ namespace PortalAPI.Protocol.ZALTAZO
         //查询触发参数：端口号(1字节）
         //响应数据格式：启动触发条件+启动触发参数 长度+启动触发参数+停止上报条件+停止上传参数
 
-        public MsgGpiQuery.ReceivedInfo ReceivedMessage
+        public ReceivedInfo ReceivedMessage
         {
             get
             {
@@ -71,7 +71,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                 }
                 else
                 {
-                    return new MsgGpiQuery.ReceivedInfo(msgBody);
+                    return new ReceivedInfo(msgBody);
                 }
             }
         }

@@ -129,15 +129,16 @@ namespace PortalAPI.Protocol.ZALTAZO
             // TransmitterData is taken as a frame with one leading byte and two trailing bytes;
             // only the bytes between them are embedded.
             byte[] data = triggerParam.Msg.TransmitterData;
-            // Port, start condition, stop condition and stop time take four bytes, so a 10-byte
-            // frame gives 4 + 7 = 11 bytes.
+            // Port, start condition, stop condition and the 2-byte stop time take five bytes, so a
+            // 10-byte frame gives 5 + 7 = 12 bytes.
             msgBody = new byte[5 + data.Length - 3];
             int i = 0;
             msgBody[i] = (byte)triggerParam.Port; ++i;
             msgBody[i] = (byte)triggerParam.StartCondition; ++i;
             Array.Copy(data, 1, msgBody, i, data.Length - 3); i += data.Length - 3;
             msgBody[i] = (byte)triggerParam.StopCondition; ++i;
-            // Only the low byte of StopTime is sent, while the query reads it back as two bytes.
+            // StopTime is sent as two bytes, high byte first, as the query reads it back.
+            msgBody[i] = (byte)(triggerParam.StopTime >> 8); ++i;
             msgBody[i] = (byte)triggerParam.StopTime;
         }
 

@@ -76,6 +76,8 @@ namespace PortalAPI.Protocol.ZALTAZO
 
         public Reader()
         {
+            BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
+            base.OnMessageNotificationReceived += new MessageNotificationReceivedHandle(Reader_OnMessageNotificationReceived);
         }
 
         public Reader(string readerName, IPort commPort)
@@ -130,13 +132,16 @@ namespace PortalAPI.Protocol.ZALTAZO
                 tagData.UserData = msgrxd.ReceivedMessage.UserData;
 
                 // While a ReadTag is in progress, no tag report raises OnTagDataReceived, even one
-                // arriving after its result was taken.
-                if (this.stInventory != null)
+                // arriving after its result was taken. ReadTag clears the slot and its event on
+                // its own thread, so both are read once into locals.
+                SingleTagInventoryInfo info = this.stInventory;
+                if (info != null)
                 {
-                    if (this.stInventory.ev != null)
+                    AutoResetEvent ev = info.ev;
+                    if (ev != null)
                     {
-                        this.stInventory.TagData = tagData;
-                        this.stInventory.ev.Set();
+                        info.TagData = tagData;
+                        ev.Set();
                     }
                     return;
                 }
@@ -183,6 +188,10 @@ namespace PortalAPI.Protocol.ZALTAZO
         public bool Connect(out String errStr)
         {
             errStr = "";
+            // Disconnect drops the static subscription so a dropped reader can be collected;
+            // it is taken again here, once.
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
+            BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
             try
             {
                 base.Connect();
@@ -215,6 +224,7 @@ namespace PortalAPI.Protocol.ZALTAZO
         public void Disconnect(out String errStr)
         {
             errStr = "";
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
             try
             {
                 base.Disconnect();
@@ -718,6 +728,7 @@ namespace PortalAPI.Protocol.ZALTAZO
             else
             {
                 errStr = msg.ErrInfo;
+                return false;
             }
 
             // True only when the reply echoes the serial number that was sent.
@@ -885,6 +896,14 @@ namespace PortalAPI.Protocol.ZALTAZO
                         }
                         errStr = msg.ErrInfo;
                     }
+                }
+                else
+                {
+                    if (msg.ReceivedMessage != null)
+                    {
+                        msg.getErrInfo(msg.ReceivedMessage.ConfigResult.ToString("X2"));
+                    }
+                    errStr = msg.ErrInfo;
                 }
 
                 // Reached after a send failure or a timeout. Clearing the slot here lets later tag
