@@ -37,6 +37,19 @@ namespace PortalAPI.Tests
         }
 
         [Fact]
+        public void EasOffSetThenQueriedKeepsTime()
+        {
+            using (GateFixture f = new GateFixture())
+            {
+                string errStr;
+                f.Gate.Connect();
+                Assert.True(f.Gate.Gate_SetEas(new EasParameter { Mode = 2, Time = 9 }, out errStr));
+                EasParameter back = f.Gate.Gate_GetEas(out errStr);
+                Assert.Equal(new[] { 2, 9 }, new int[] { back.Mode, back.Time });
+            }
+        }
+
+        [Fact]
         public void EasMatchGroupSetThenQueried()
         {
             using (GateFixture f = new GateFixture())

@@ -36,35 +36,31 @@ namespace PortalAPI.Protocol.GRP
                     if (this.buff.Length >= 2)
                     {
                         result = new EasParameter();
-                        // For mode 2 the returned object stays empty: Mode, Time, EPC and Mask are
-                        // all left unset.
-                        if (buff[1] != 0x02)
+                        // Mode and Time are read for every mode, mode 2 (EAS off) included.
+                        if (buff != null)
                         {
-                            if (buff != null)
+                            if (buff.Length >= 2)
                             {
-                                if (buff.Length >= 2)
-                                {
-                                    result.Mode = buff[1];
-                                }
+                                result.Mode = buff[1];
                             }
-                            if (buff != null)
+                        }
+                        if (buff != null)
+                        {
+                            if (buff.Length >= 3)
                             {
-                                if (buff.Length >= 3)
-                                {
-                                    result.Time = buff[2];
-                                }
+                                result.Time = buff[2];
                             }
-                            // EPC and Mask are decoded only in mode 1 from a reply of at least 35
-                            // bytes, 16 bytes each starting at byte 3 and at byte 19.
-                            if (buff[1] == 0x01)
+                        }
+                        // EPC and Mask are decoded only in mode 1 from a reply of at least 35
+                        // bytes, 16 bytes each starting at byte 3 and at byte 19.
+                        if (buff[1] == 0x01)
+                        {
+                            if (buff.Length >= 35)
                             {
-                                if (buff.Length >= 35)
-                                {
-                                    result.EPC = new byte[16];
-                                    Array.Copy(buff, 3, result.EPC, 0, 16);
-                                    result.Mask = new byte[16];
-                                    Array.Copy(buff, 19, result.Mask, 0, 16);
-                                }
+                                result.EPC = new byte[16];
+                                Array.Copy(buff, 3, result.EPC, 0, 16);
+                                result.Mask = new byte[16];
+                                Array.Copy(buff, 19, result.Mask, 0, 16);
                             }
                         }
 
