@@ -558,14 +558,17 @@ namespace PortalAPI.Protocol.GRP
             Gate_CtrbUpdataApp m = new Gate_CtrbUpdataApp(package);
             if (Send(m))
             {
-                // Success needs both the success flag and the echoed package serial number. A flag
-                // set with a wrong serial returns false with an empty errStr. The "SerialNumber
-                // error." text is set only when the flag is clear.
+                // Success needs both the success flag and the echoed package serial number; either
+                // failing gives the "SerialNumber error." text.
                 if (m.ReceivedMessage.IsSuccessded)
                 {
                     if (package.SerialNumber == m.ReceivedMessage.SerialNumber)
                     {
                         result = true;
+                    }
+                    else
+                    {
+                        errStr = "SerialNumber error.";
                     }
                 }
                 else
