@@ -514,6 +514,13 @@ namespace GateSimulator
             byte proto;
             byte[] reply;
             string errStr;
+            // 协议字节须与子帧的协议一致，否则门禁不转给模块
+            byte subProto = (byte)(sub[0] == 0xAA ? 0x02 : sub[0] == 0xA0 ? 0x01 : sub[0] == 0xA5 ? 0x03 : body[0]);
+            if (body[0] != subProto)
+            {
+                Print("pass-through: protocol byte " + body[0].ToString("X2") + " does not match the sub-frame");
+                return new byte[] { 0x01 };
+            }
             if (sub[0] == 0xAA)
             {
                 proto = 0x02;

@@ -139,5 +139,19 @@ namespace PortalAPI.Tests
                 BaseReader.OnApiException -= handler;
             }
         }
+
+        [Fact]
+        public void LrpSetFrequencyFailsWithErrorWhenGateIsGone()
+        {
+            using (GateFixture f = new GateFixture())
+            {
+                string errStr;
+                f.UseModule(ProtocolVersion.LRP);
+                f.Server.Stop();
+                Assert.True(GateFixture.WaitFor(() => !f.Gate.IsConnected));
+                Assert.False(f.Gate.SetFrequency(new FrequencyParameter { FrequencyBand = FrequencyArea.ETSI, FrequencyList = new byte[] { 1 } }, out errStr));
+                Assert.NotEqual("", errStr);
+            }
+        }
     }
 }
