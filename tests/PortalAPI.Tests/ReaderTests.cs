@@ -403,5 +403,26 @@ namespace PortalAPI.Tests
             }
         }
         #endregion
+
+        #region RRP
+        [Fact]
+        public void RrpDecodeKeepsHeaderByteAtChunkEnd()
+        {
+            Core.IProcess decode = new Protocol.RRP.Decode();
+            byte[] a = new Protocol.RRP.MsgAntennaConfig(1, false).TransmitterData;
+            byte[] b = new Protocol.RRP.MsgAntennaConfig(2, false).TransmitterData;
+            List<byte[]> frames;
+            // 一次读到一帧和下一帧帧头的第一个字节
+            byte[] first = new byte[a.Length + 1];
+            a.CopyTo(first, 0);
+            first[a.Length] = b[0];
+            decode.Parse(first, out frames);
+            Assert.Equal(new[] { a }, frames);
+            byte[] rest = new byte[b.Length - 1];
+            Array.Copy(b, 1, rest, 0, rest.Length);
+            decode.Parse(rest, out frames);
+            Assert.Equal(new[] { b }, frames);
+        }
+        #endregion
     }
 }

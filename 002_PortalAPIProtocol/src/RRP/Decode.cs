@@ -159,7 +159,7 @@ namespace PortalAPI.Protocol.RRP
                                 // frame; if none, skip the whole claimed length.
                                 for (int j = i + 1; j < tempLen + i; j++)
                                 {
-                                    if ((recvBuff[j] == 0xA5) && (recvBuff[j + 1] == 0x5A))
+                                    if ((recvBuff[j] == 0xA5) && ((j + 1 == recvBuff.Length) || (recvBuff[j + 1] == 0x5A)))
                                     {
                                         flag1 = true; 
                                         byte[] tempBuff = new byte[j - flag];
@@ -182,7 +182,7 @@ namespace PortalAPI.Protocol.RRP
                         else
                         {
                             // Reaching the last byte without a header logs everything since flag
-                            // as dropped; that last byte is not kept.
+                            // as dropped; that last byte is kept below only if it is 0xA5.
                             if (i == recvBuff.Length - 1)
                             {
                                 byte[] tempBuff = new byte[recvBuff.Length - flag];
@@ -191,6 +191,11 @@ namespace PortalAPI.Protocol.RRP
                             }
                             i++;
                         }
+                    }
+                    // 最后一个字节是帧头的第一个字节时留到下一次
+                    if ((i == recvBuff.Length - 1) && (recvBuff[i] == 0xA5))
+                    {
+                        recvbuff = new byte[] { 0xA5 };
                     }
                 }
             }
