@@ -406,6 +406,60 @@ namespace PortalAPI.Tests
 
         #region RRP
         [Fact]
+        public void RrpScanOnceReportsOnlyAnsweredTag()
+        {
+            string connStr = new ConfigFile().FindReaderItem("Reader_RRP").ConnStr;
+            GateServer server = new GateServer(int.Parse(connStr.Split(':')[1]), null, "RRP");
+            server.Start();
+            CommonReader reader = new CommonReader("Reader_RRP");
+            try
+            {
+                string errStr;
+                List<RxdTagData> tags = new List<RxdTagData>();
+                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
+                Assert.True(reader.Connect(out errStr));
+                // 没有标签：单次盘点得不到标签，不应报出标签
+                reader.ScanEPC(0x01, false, out errStr);
+                reader.ScanTID(0x01, false, 6, out errStr);
+                reader.TagInventory(new ScanTagParameter { Antenna = 0x01 }, out errStr);
+                Assert.Empty(tags);
+                // 没有TID的标签
+                server.Command("tag " + BitConverter.ToString(Epc).Replace("-", "") + " 1 -60", out errStr);
+                Assert.True(reader.ScanEPC(0x01, false, out errStr), errStr);
+                Assert.True(reader.ScanTID(0x01, false, 6, out errStr), errStr);
+                Assert.Equal(2, tags.Count);
+                Assert.Equal(Epc, tags[1].EPC);
+                Assert.Null(tags[1].TID);
+            }
+            finally
+            {
+                string errStr;
+                reader.Disconnect(out errStr);
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void RrpReaderSetUpThroughInterfaceReportsLoopTags()
+        {
+            using (Stand s = new Stand("RRP"))
+            {
+                IReader reader = new Protocol.RRP.Reader();
+                reader.ReaderName = "Reader_RRP";
+                reader.CommPort = new ConfigFile().FindReaderItem("Reader_RRP").CreatePort();
+                reader.ProtocolVer = ProtocolVersion.RRP;
+                List<RxdTagData> tags = new List<RxdTagData>();
+                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
+                Assert.True(reader.Connect(out s.ErrStr));
+                Assert.True(reader.ScanEPC(0x01, true, out s.ErrStr));
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+                reader.Stop(out s.ErrStr);
+                reader.Disconnect(out s.ErrStr);
+                Assert.Equal(Epc, tags[0].EPC);
+            }
+        }
+
+        [Fact]
         public void RrpDecodeKeepsHeaderByteAtChunkEnd()
         {
             Core.IProcess decode = new Protocol.RRP.Decode();

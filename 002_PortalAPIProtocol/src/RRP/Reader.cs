@@ -56,6 +56,8 @@ namespace PortalAPI.Protocol.RRP
         /// </summary>
         public Reader()
         {
+            BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
+            base.OnMessageNotificationReceived += new MessageNotificationReceivedHandle(Reader_OnMessageNotificationReceived);
         }
 
         /// <summary>
@@ -67,8 +69,7 @@ namespace PortalAPI.Protocol.RRP
             : base(readerName, commPort)
         {
             // OnApiException is a static event on BaseReader, so this handler hears exceptions
-            // from every reader, not just this one. It forwards the sender's name, not this
-            // reader's.
+            // from every reader, not just this one; it forwards only this reader's.
             BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
             base.OnMessageNotificationReceived += new MessageNotificationReceivedHandle(Reader_OnMessageNotificationReceived);
         }
@@ -127,9 +128,9 @@ namespace PortalAPI.Protocol.RRP
 
         void Reader_OnApiException(string senderName, ErrInfo e)
         {
-            // Only this one error code becomes OnBrokenNetwork. Every other API exception is
-            // ignored here.
-            if (e.ErrCode == "FFF22")
+            // Only this one error code from this reader becomes OnBrokenNetwork. Every other API
+            // exception is ignored here.
+            if (e.ErrCode == "FFF22" && senderName == this.ReaderName)
             {
                 if (OnBrokenNetwork != null)
                 {
@@ -348,15 +349,15 @@ namespace PortalAPI.Protocol.RRP
                 }
                 else
                 {
-                    // A single scan returns one result, and the event is raised on the caller's
-                    // thread before this method returns.
+                    // A single scan returns one result; when a tag answered, the event is raised on
+                    // the caller's thread before this method returns.
                     MsgTagInventory_Single msg = new MsgTagInventory_Single();
                     ret = Send(msg);
                     if (!ret)
                     {
                         errStr = msg.ErrInfo;
                     }
-                    if (OnTagDataReceived != null)
+                    else if (OnTagDataReceived != null)
                     {
                         RxdTagData tagData = new RxdTagData();
                         tagData.Antenna = msg.ReceivedMessage.Antenna;
@@ -391,7 +392,11 @@ namespace PortalAPI.Protocol.RRP
             errStr = "";
             //配置标签号查询的参数
             MsgEpcTidInventoryConfig epcTidConfigMsg = new MsgEpcTidInventoryConfig(true, false);
-            Send(epcTidConfigMsg);
+            if (!Send(epcTidConfigMsg))
+            {
+                errStr = epcTidConfigMsg.ErrInfo;
+                return false;
+            }
             //配置天线
             MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(antenna, false);
             if (Send(antionnaConfigMsg))
@@ -414,7 +419,7 @@ namespace PortalAPI.Protocol.RRP
                     {
                         errStr = msg.ErrInfo;
                     }
-                    if (OnTagDataReceived != null)
+                    else if (OnTagDataReceived != null)
                     {
                         RxdTagData tagData = new RxdTagData();
                         tagData.Antenna = msg.ReceivedMessage.Antenna;
@@ -424,7 +429,7 @@ namespace PortalAPI.Protocol.RRP
                         // 6 limits the TID to its first 12 bytes. Shorter TIDs are left as they
                         // are. Continuous scans are never truncated, because their events come
                         // from the notification handler.
-                        if (tagData.TID.Length > maxLength * 2)
+                        if (tagData.TID != null && tagData.TID.Length > maxLength * 2)
                         {
                             byte[] newTidData = new byte[maxLength * 2];
                             Array.Copy(tagData.TID, 0, newTidData, 0, newTidData.Length);
@@ -578,7 +583,11 @@ namespace PortalAPI.Protocol.RRP
                 isReadTID = true;
             }
             MsgEpcTidInventoryConfig epcTidConfigMsg = new MsgEpcTidInventoryConfig(isReadTID, false);
-            Send(epcTidConfigMsg);
+            if (!Send(epcTidConfigMsg) && isReadTID)
+            {
+                errStr = epcTidConfigMsg.ErrInfo;
+                return false;
+            }
 
             bool ret = false;
             //配置天线
@@ -587,9 +596,12 @@ namespace PortalAPI.Protocol.RRP
             {
                 if (param.IsLoop)
                 {
-                    // In loop mode the send result is returned, but errStr is not set on failure.
                     MsgTagInventory msg = new MsgTagInventory(0);
                     ret = Send(msg);
+                    if (!ret)
+                    {
+                        errStr = msg.ErrInfo;
+                    }
                 }
                 else
                 {
@@ -599,7 +611,7 @@ namespace PortalAPI.Protocol.RRP
                     {
                         errStr = msg.ErrInfo;
                     }
-                    if (OnTagDataReceived != null)
+                    else if (OnTagDataReceived != null)
                     {
                         RxdTagData tagData = new RxdTagData();
                         tagData.Antenna = msg.ReceivedMessage.Antenna;
