@@ -297,6 +297,18 @@ namespace PortalAPI.Tests
                 Assert.True(s.Reader.ReaderReset(out s.ErrStr));
             }
         }
+
+        [Fact]
+        public void LrpMalformedAddressIsRefusedAndNotSent()
+        {
+            using (Stand s = new Stand("LRP"))
+            {
+                s.Connect();
+                Assert.True(s.Reader.SetIpParameter(new IpParameter { IP = "192.168.1.50", Subnet = "255.255.255.0", Gateway = "192.168.1.1" }, out s.ErrStr));
+                Assert.Throws<FormatException>(() => s.Reader.SetIpParameter(new IpParameter { IP = "192.168.1.50", Subnet = "255.255.255.0", Gateway = "192.168.1.x" }, out s.ErrStr));
+                Assert.Equal("192.168.1.1", s.Reader.GetIpParameter(out s.ErrStr).Gateway);
+            }
+        }
         #endregion
 
         #region GPIO、升级

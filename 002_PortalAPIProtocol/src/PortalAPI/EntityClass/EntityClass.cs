@@ -188,8 +188,7 @@ namespace PortalAPI.EntityClass
         /// </summary>
         internal byte[] getData()
         {
-            // The buffer is fixed at 14 bytes. If an address has more than four parts, the writes
-            // run past the end of the array.
+            // The buffer is fixed at 14 bytes, so each address must have exactly four parts.
             byte[] data = new byte[14];
             try
             {
@@ -201,16 +200,19 @@ namespace PortalAPI.EntityClass
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 4) throw new FormatException("IP");
                 foreach (var item in Subnet.Split('.'))
                 {
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 8) throw new FormatException("Subnet");
                 foreach (var item in Gateway.Split('.'))
                 {
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 12) throw new FormatException("Gateway");
                 // The port is written high byte first. For example, 8080 (0x1F90) becomes 0x1F
                 // followed by 0x90.
                 data[j] = (byte)(Port >> 8);
@@ -218,10 +220,11 @@ namespace PortalAPI.EntityClass
                 data[j] = (byte)(Port & 0xff);
                 j++;
             }
-            catch { }
-            // Any exception stops the filling partway, for example a null string, a part that is
-            // not a number, a value over 255, or running past the end of the buffer. The buffer is
-            // still returned, with the remaining bytes left at zero.
+            catch (Exception ex)
+            {
+                // 地址为空、不是数字、超过255或不是四段时不组帧，以免把错误的地址发给设备
+                throw new FormatException("IP参数格式错误：" + ex.Message, ex);
+            }
             return data;
         }
     }
@@ -485,20 +488,25 @@ namespace PortalAPI.EntityClass
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 4) throw new FormatException("IP");
                 foreach (var item in Subnet.Split('.'))
                 {
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 8) throw new FormatException("Subnet");
                 foreach (var item in Gateway.Split('.'))
                 {
                     data[j] = byte.Parse(item);
                     j++;
                 }
+                if (j != 12) throw new FormatException("Gateway");
             }
-            catch { }
-            // Any parse or index exception ends the filling early. The buffer is returned with its
-            // unfilled bytes left at zero.
+            catch (Exception ex)
+            {
+                // 地址为空、不是数字、超过255或不是四段时不组帧，以免把错误的地址发给设备
+                throw new FormatException("IP参数格式错误：" + ex.Message, ex);
+            }
             return data;
         }
     }
