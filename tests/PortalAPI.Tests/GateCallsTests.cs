@@ -166,6 +166,22 @@ namespace PortalAPI.Tests
         }
         #endregion
 
+        #region 经模块的盘点
+        [Fact]
+        public void RrpSingleInventoryWithoutTagRaisesNoTag()
+        {
+            using (GateFixture f = new GateFixture())
+            {
+                string errStr;
+                List<RxdTagData> tags = new List<RxdTagData>();
+                f.UseModule(ProtocolVersion.RRP);
+                f.Gate.OnTagDataReceived += (name, t) => { lock (tags) tags.Add(t); };
+                Assert.True(f.Gate.Gate_Inventory(new ScanTagParameter { Antenna = 0x0F, IsLoop = false }, 1, out errStr), errStr);
+                Assert.Empty(tags);
+            }
+        }
+        #endregion
+
         #region 智能柜
         [Fact]
         public void InventoryPortsSetThenQueried()

@@ -102,6 +102,15 @@ namespace PortalAPI.Tests
         {
             Assert.Throws<NullReferenceException>(() => new CommonReader("NoSuchReader"));
         }
+
+        [Fact]
+        public void ConnectWithoutProtocolFailsWhenNoReaderAnswers()
+        {
+            string errStr;
+            CommonReader reader = new CommonReader("Reader_Auto");
+            Assert.False(reader.Connect(out errStr));
+            Assert.False(reader.IsConnected);
+        }
         #endregion
 
         #region 盘点

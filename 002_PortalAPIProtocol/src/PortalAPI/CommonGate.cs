@@ -320,6 +320,8 @@ namespace PortalAPI
                     gate.OnRxdGpiTriggerState -= new PortalAPI.RxdGpiTriggerStateHandle(Gate_OnRxdGpiTriggerState);
                     gate.OnRxdInOutState -= new PortalAPI.RxdInOutStateHandle(Gate_OnRxdInOutState);
                     gate.OnRxdIrTriggerState -= new PortalAPI.RxdIrTriggerStateHandle(Gate_OnRxdIrTriggerState);
+                    gate.OnGateBuffTagDataReceived -= new GateRxdBuffDataReceivedHandle(Gate_OnGateBuffTagDataReceived);
+                    gate.OnTriggerRxdDataState -= new TriggerRxdDataStateHandle(Gate_OnTriggerRxdDataState);
                     gate.Disconnect();
                     gate = null;
                 }
@@ -653,9 +655,9 @@ namespace PortalAPI
                 {
                     PortalAPI.Protocol.RRP.MsgTagInventory_Single inventory = new PortalAPI.Protocol.RRP.MsgTagInventory_Single();
                     result2 = gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, inventory, out errStr);
-                    // A single-shot reply is read from ReceivedMessage without checking result2,
-                    // and the event fires only when someone is subscribed.
-                    if (OnTagDataReceived != null)
+                    // The event fires only for a reply that carries a tag (like the inventory
+                    // frames, longer than 8 bytes) and only when someone is subscribed.
+                    if (result2 && inventory.ReceivedData.Length > 8 && OnTagDataReceived != null)
                     {
                         RxdTagData tagData = new RxdTagData();
                         tagData.Antenna = inventory.ReceivedMessage.Antenna;

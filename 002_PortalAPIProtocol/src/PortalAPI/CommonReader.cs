@@ -114,11 +114,12 @@ namespace PortalAPI
             }
             else
             {
-                // Tries every protocol in enum order and keeps the first one that connects; the
-                // detected protocol is stored so later reconnects skip the search.
+                // Tries the reader protocols (ZALTAZO, LRP, RRP; the later names have no Reader
+                // class) in enum order and keeps the first one that connects; the detected
+                // protocol is stored so later reconnects skip the search.
                 foreach (ProtocolVersion item in Enum.GetValues(typeof(ProtocolVersion)))
                 {
-                    if (item != ProtocolVersion.None)
+                    if (item != ProtocolVersion.None && item <= ProtocolVersion.RRP)
                     {
                         this.reader = ReaderFactory.CreateReader(item.ToString(), this.readerName);
                         this.reader.ProtocolVer = item;
@@ -134,8 +135,9 @@ namespace PortalAPI
                         {
                             // A failed candidate is disconnected and dropped before the next is
                             // tried, so at most one reader is live at a time and reader is null if
-                            // none connect.
-                            reader.Disconnect(out errStr);
+                            // none connect. errStr keeps the connect error.
+                            string disconnectErr;
+                            reader.Disconnect(out disconnectErr);
                             reader = null;
                         }
                     }
@@ -181,9 +183,8 @@ namespace PortalAPI
             if ((reader != null) && isConnected)
             {
                 this.isConnected = false;
-                // Only the tag handler is detached here; the broken-network handler stays on the
-                // old reader object.
                 reader.OnTagDataReceived -= Reader_OnMsgTagDataReceived;
+                reader.OnBrokenNetwork -= Reader_OnBrokenNetwork;
                 reader.Disconnect(out errStr);
                 reader = null;
             }
