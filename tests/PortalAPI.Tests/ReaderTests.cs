@@ -499,5 +499,19 @@ namespace PortalAPI.Tests
             Assert.Equal(new[] { b }, frames);
         }
         #endregion
+
+        #region LRP
+        [Fact]
+        public void LrpReplyWithoutBodyIsFailure()
+        {
+            // A0 03 01 81 DB：读标签的应答帧没有数据
+            Protocol.LRP.ReadTag read = new Protocol.LRP.ReadTag(new ReadTagParameter());
+            read.ReceivedData = new byte[] { 0xA0, 0x03, 0x01, 0x81, 0xDB };
+            Assert.Equal(MsgStatusCode.Failure, read.StatusCode);
+            Protocol.LRP.WriteTag write = new Protocol.LRP.WriteTag(new WriteTagParameter { WriteData = new byte[2], SelectTagParameter = Select });
+            write.ReceivedData = new byte[] { 0xA0, 0x03, 0x01, 0x82, 0xDA };
+            Assert.Equal(MsgStatusCode.Failure, write.StatusCode);
+        }
+        #endregion
     }
 }

@@ -19,8 +19,8 @@ namespace PortalAPI.Protocol.LRP
                 {
                     return MsgStatusCode.FFF00;
                 }
-                // A reply with no body makes ReceivedMessage null, so this line throws.
-                if (ReceivedMessage.ConfigResult == (byte)0x10)
+                // A reply with no body makes ReceivedMessage null, which is an error.
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

@@ -18,10 +18,10 @@ namespace PortalAPI.Protocol.LRP
                 if (rxData == null)
                 {
                     // FFF00 means no reply yet; a reply with an empty body makes ReceivedMessage
-                    // null and throws below.
+                    // null, which is an error below.
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

@@ -14,13 +14,13 @@ namespace PortalAPI.Protocol.LRP
         {
             get
             {
-                // A null rxData means no reply. A reply with no body throws, because
+                // A null rxData means no reply. A reply with no body is an error, because
                 // ReceivedMessage is then null.
                 if (rxData == null)
                 {
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

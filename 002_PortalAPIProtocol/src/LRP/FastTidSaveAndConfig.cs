@@ -14,12 +14,12 @@ namespace PortalAPI.Protocol.LRP
         {
             get
             {
-                // No reply gives FFF00; a bodiless reply makes ReceivedMessage null and throws.
+                // No reply gives FFF00; a bodiless reply makes ReceivedMessage null, an error.
                 if (rxData == null)
                 {
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

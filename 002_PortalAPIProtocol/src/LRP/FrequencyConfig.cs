@@ -14,13 +14,12 @@ namespace PortalAPI.Protocol.LRP
         {
             get
             {
-                // A reply with an empty body gives a null ReceivedMessage and throws on the next
-                // line.
+                // A reply with an empty body gives a null ReceivedMessage, which is an error.
                 if (rxData == null)
                 {
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

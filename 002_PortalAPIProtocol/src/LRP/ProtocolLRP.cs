@@ -43,7 +43,7 @@ namespace PortalAPI.Protocol.LRP
                 // again from the reply, which overrides any value given through the setter.
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;
@@ -107,7 +107,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;
@@ -169,7 +169,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;
@@ -246,7 +246,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;
@@ -387,7 +387,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;
@@ -595,7 +595,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 if (rxData == null)
                     return (MsgStatusCode)(-1);
-                if (ReceivedMessage.ConfigResult == 0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     statusCode = MsgStatusCode.successful;
                 else statusCode = MsgStatusCode.readerFailToExecute;
                 return statusCode;

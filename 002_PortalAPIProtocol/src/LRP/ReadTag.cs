@@ -77,9 +77,8 @@ namespace PortalAPI.Protocol.LRP
                 }
                 else
                 {
-                    // If the reply data cannot be extracted, ReceivedMessage is null and this line
-                    // throws.
-                    if (ReceivedMessage.ConfigResult == 0x10)
+                    // If the reply data cannot be extracted, ReceivedMessage is null: a failure.
+                    if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     {
                         statusCode = MsgStatusCode.Success;  //0x10代表成功
                     }

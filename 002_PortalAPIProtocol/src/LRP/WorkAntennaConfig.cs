@@ -51,7 +51,7 @@ namespace PortalAPI.Protocol.LRP
                 else
                 {
                     // Only result 0x10 counts as success.
-                    if (ReceivedMessage.ConfigResult == 0x10)
+                    if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     {
                         statusCode = MsgStatusCode.Success;  //0x10代表成功
                     }

@@ -83,7 +83,7 @@ namespace PortalAPI.Protocol.LRP
                 }
                 else
                 {
-                    if (ReceivedMessage.ConfigResult == 0x10)
+                    if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                     {
                         statusCode = MsgStatusCode.Success;  //0x10代表成功
                     }
