@@ -502,6 +502,43 @@ namespace PortalAPI.Tests
 
         #region LRP
         [Fact]
+        public void LrpNewScanStopsTheRunningOne()
+        {
+            using (Stand s = new Stand("LRP"))
+            {
+                List<RxdTagData> tags = new List<RxdTagData>();
+                s.Server.Command("tag 300055667788 2 -50", out s.ErrStr);
+                s.Reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
+                s.Connect();
+                Assert.True(s.Reader.ScanEPC(0x01, true, out s.ErrStr));
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+                // 改盘天线2：之前天线1的盘点不再继续
+                Assert.True(s.Reader.ScanEPC(0x02, true, out s.ErrStr));
+                lock (tags) tags.Clear();
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 1; }));
+                s.Reader.Stop(out s.ErrStr);
+                lock (tags) Assert.All(tags, t => Assert.Equal(2, t.Antenna));
+            }
+        }
+
+        [Fact]
+        public void LrpReadTagReturnsWhenTheReplyArrives()
+        {
+            using (Stand s = new Stand("LRP"))
+            {
+                s.Connect();
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                // 两次读取，每次一个标签一帧应答，不等满超时（1秒）
+                for (int i = 0; i < 2; i++)
+                {
+                    RxdTagData read = s.Reader.ReadTag(new ReadTagParameter { MemoryBank = MemoryBank.TIDMemory, MemoryBankLen = 6 }, out s.ErrStr);
+                    Assert.Equal(Tid, read.TID);
+                }
+                Assert.True(watch.ElapsedMilliseconds < 1000, watch.ElapsedMilliseconds + " ms");
+            }
+        }
+
+        [Fact]
         public void LrpReplyWithoutBodyIsFailure()
         {
             // A0 03 01 81 DB：读标签的应答帧没有数据
@@ -511,6 +548,26 @@ namespace PortalAPI.Tests
             Protocol.LRP.WriteTag write = new Protocol.LRP.WriteTag(new WriteTagParameter { WriteData = new byte[2], SelectTagParameter = Select });
             write.ReceivedData = new byte[] { 0xA0, 0x03, 0x01, 0x82, 0xDA };
             Assert.Equal(MsgStatusCode.Failure, write.StatusCode);
+        }
+
+        [Fact]
+        public void LrpReaderBuiltThroughSettersReportsTags()
+        {
+            using (Stand s = new Stand("LRP"))
+            {
+                List<RxdTagData> tags = new List<RxdTagData>();
+                IReader reader = new Protocol.LRP.Reader();
+                reader.ReaderName = "Reader_LRP";
+                reader.ProtocolVer = ProtocolVersion.LRP;
+                reader.CommPort = new ConfigFile().FindReaderItem("Reader_LRP").CreatePort();
+                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
+                Assert.True(reader.Connect(out s.ErrStr));
+                Assert.True(reader.ScanEPC(0x01, true, out s.ErrStr));
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+                reader.Stop(out s.ErrStr);
+                reader.Disconnect(out s.ErrStr);
+                Assert.Equal(Epc, tags[0].EPC);
+            }
         }
         #endregion
     }

@@ -18,8 +18,9 @@ namespace PortalAPI.Protocol.LRP
         private messageInfo info;
         private bool isLrp8 = false;
         private volatile bool isStop = false;
+        private Thread scanThread;
 
-        public Reader() { }
+        public Reader() : this(null, null) { }
         /// <summary>
         /// Subscribes to the static BaseReader.OnApiException, so every instance hears every
         /// reader's API errors. The handler forwards them with the sender name.
@@ -117,7 +118,9 @@ namespace PortalAPI.Protocol.LRP
             if (msg is ReadTag)
             {
                 // info is null when no ReadTag is waiting in Send. Unsolicited ReadTag frames are
-                // then dropped.
+                // then dropped. It is read once, because Send clears it when its wait ends.
+                messageInfo info;
+                lock (lockinfo) { info = this.info; }
                 if (info != null)
                 {
                     ReadTag msg1 = (ReadTag)msg;
@@ -125,7 +128,7 @@ namespace PortalAPI.Protocol.LRP
                     // IsReturn true means a caller is waiting for the data, so the data is stored
                     // on the pending message. IsReturn false is used by the scan loops, and the
                     // data is raised as an event.
-                    if (info.msg.IsReturn) { info.msg.ReceivedMessage.SetTagData(msg1.ReceivedMessage.TagData); }
+                    if (info.msg.IsReturn) { info.msg.ReceivedMessage?.SetTagData(msg1.ReceivedMessage.TagData); }
                     else { if (OnTagDataReceived != null) { OnTagDataReceived(reader.ReaderName, msg1.ReceivedMessage.TagData); } }
                     info.readCount++;
                     // The reply gives a tag count. The waiter is released once that many frames
@@ -155,27 +158,30 @@ namespace PortalAPI.Protocol.LRP
             {
                 ReadTag tmpMsg = (ReadTag)msg;
 
-                bool b = base.Send(msg);
-                if (b)
+                bool b;
+                // lockEvent makes concurrent ReadTag calls take turns, sending included, so there
+                // is only one pending info at a time, and it is there before any reply frame.
+                // lockinfo guards only the swap of the shared info field.
+                lock (lockEvent)
                 {
-                    // lockEvent makes concurrent ReadTag calls take turns, so there is only one
-                    // pending info at a time. lockinfo guards only the swap of the shared info
-                    // field.
-                    lock (lockEvent)
+                    lock (lockinfo)
                     {
-                        lock (lockinfo)
-                        {
-                            info = new messageInfo();
-                            info.msg = tmpMsg;
-                            info.ev = new AutoResetEvent(false);
-                        }
-                        // Waits at most msg.Timeout and returns b whether or not every tag frame
-                        // arrived. Partial results therefore still count as success.
+                        info = new messageInfo();
+                        info.msg = tmpMsg;
+                        info.ev = new AutoResetEvent(false);
+                        // With IsReturn the first frame is the reply that base.Send takes.
+                        info.readCount = tmpMsg.IsReturn ? 1 : 0;
+                    }
+                    b = base.Send(msg);
+                    // Waits at most msg.Timeout for the other tag frames and returns b whether or
+                    // not every tag frame arrived. Partial results therefore still count as success.
+                    if (b && (!tmpMsg.IsReturn || tmpMsg.ReceivedMessage.TagCount > 1))
+                    {
                         info.ev.WaitOne(msg.Timeout, true);
-                        lock (lockinfo)
-                        {
-                            info = null;
-                        }
+                    }
+                    lock (lockinfo)
+                    {
+                        info = null;
                     }
                 }
                 return b;
@@ -351,19 +357,21 @@ namespace PortalAPI.Protocol.LRP
             return bRt;
         }
         /// <summary>
-        /// isStop is shared by all scan loops. Starting any scan resets it, which can revive
-        /// another loop that is still running. With isLoop false, isStop starts true and the loop
-        /// keeps that as once, so one whole pass is made over the antennas.
+        /// isStop is shared by all scan loops. Starting any scan first stops the loop that is still
+        /// running and waits for it, so only one loop sends at a time. With isLoop false, isStop
+        /// starts true and the loop keeps that as once, so one whole pass is made over the antennas.
         /// </summary>
         public bool ScanEPC(byte antenna, bool isLoop, out string errStr)
         {
             bool bRt = false;
             errStr = "";
+            isStop = true;
+            if (scanThread != null && scanThread != Thread.CurrentThread) { scanThread.Join(); }
             isStop = !isLoop;
             try
             {
-                Thread thd = new Thread(new ParameterizedThreadStart(scanEpc));
-                thd.Start(antenna);
+                scanThread = new Thread(new ParameterizedThreadStart(scanEpc));
+                scanThread.Start(antenna);
                 bRt = true;
             }
             catch (Exception ex)
@@ -418,11 +426,13 @@ namespace PortalAPI.Protocol.LRP
         {
             bool bRt = false;
             errStr = "";
+            isStop = true;
+            if (scanThread != null && scanThread != Thread.CurrentThread) { scanThread.Join(); }
             isStop = !isLoop;
             try
             {
-                Thread thd = new Thread(new ParameterizedThreadStart(scanTid));
-                thd.Start(antenna);
+                scanThread = new Thread(new ParameterizedThreadStart(scanTid));
+                scanThread.Start(antenna);
                 bRt = true;
             }
             catch (Exception ex)
@@ -504,8 +514,7 @@ namespace PortalAPI.Protocol.LRP
         }
         /// <summary>
         /// Fewer or more than 8 entries are merged over the current list, so only the given
-        /// antennas change. Exactly 8 entries replace the list. Values are sent in dictionary
-        /// order, not key order.
+        /// antennas change. Exactly 8 entries replace the list. Values are sent in antenna order.
         /// </summary>
         public bool SetPowerList(Dictionary<byte, byte> powerList, out string errStr)
         {
@@ -514,9 +523,9 @@ namespace PortalAPI.Protocol.LRP
             Dictionary<byte, byte> pwrL = new Dictionary<byte, byte>();
             if (powerList.Count != 8)
             {
-                // If this query fails, pwrL is empty and entries that set only some antennas are
-                // sent alone.
+                // If this query fails, nothing is sent.
                 pwrL = GetPowerList(out errStr);
+                if (errStr != "") { return false; }
                 foreach (byte k in powerList.Keys)
                 {
                     pwrL[k] = powerList[k];
@@ -531,7 +540,9 @@ namespace PortalAPI.Protocol.LRP
             }
             byte[] pwr = new byte[pwrL.Count];
             int i = 0;
-            foreach (byte k in pwrL.Keys)
+            List<byte> keys = new List<byte>(pwrL.Keys);
+            keys.Sort();
+            foreach (byte k in keys)
             {
                 pwr[i++] = pwrL[k];
             }
@@ -562,11 +573,13 @@ namespace PortalAPI.Protocol.LRP
         {
             bool bRt = false;
             errStr = "";
+            isStop = true;
+            if (scanThread != null && scanThread != Thread.CurrentThread) { scanThread.Join(); }
             isStop = !param.IsLoop;
             try
             {
-                Thread thd = new Thread(new ParameterizedThreadStart(tagInventory));
-                thd.Start(param);
+                scanThread = new Thread(new ParameterizedThreadStart(tagInventory));
+                scanThread.Start(param);
                 bRt = true;
             }
             catch (Exception ex)
@@ -648,7 +661,8 @@ namespace PortalAPI.Protocol.LRP
         }
 
         /// <summary>
-        /// tagCount is not used. readCount is written only on the receive thread.
+        /// tagCount is not used. readCount is set before sending and then written only on the
+        /// receive thread.
         /// </summary>
         public class messageInfo
         {
