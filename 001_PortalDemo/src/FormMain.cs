@@ -415,7 +415,10 @@ namespace PortalDemo
                 setText(lblMsg, "运行消息：正在扫描标签...");
             }
             else
+            {
+                dataGridView1.Enabled = true;
                 setText(lblMsg, "运行消息：扫描标签失败");
+            }
         }
 
         //停止扫描
@@ -611,8 +614,9 @@ namespace PortalDemo
                 {
                     TriggerFrameParameter param = gate.Gate_GetTriggerFrame(add, out errStr);
                     // The return value is the reader number (1 or 2), not the trigger-frame
-                    // address. A failure on reader 1 aborts at once and reader 2 is never started.
-                    if (gate.Gate_Inventory(param.ScanParam, 1, out errStr))
+                    // address. A failure on reader 1, or no trigger frame for it, aborts at once
+                    // and reader 2 is never started.
+                    if (param != null && param.ScanParam != null && gate.Gate_Inventory(param.ScanParam, 1, out errStr))
                         scaned = true;
                     else
                         return false;
@@ -639,7 +643,7 @@ namespace PortalDemo
                     TriggerFrameParameter param = gate.Gate_GetTriggerFrame(add, out errStr);
                     // A failure on reader 2 does not clear a success already recorded for reader
                     // 1.
-                    if (gate.Gate_Inventory(param.ScanParam, 2, out errStr))
+                    if (param != null && param.ScanParam != null && gate.Gate_Inventory(param.ScanParam, 2, out errStr))
                         scaned = true;
                 }
             }
@@ -713,18 +717,22 @@ namespace PortalDemo
 
         private void Gate_OnRxdIrTriggerState(string name, Dictionary<byte, bool> irState)
         {
-            // An active IR beam n lights picture box "pic" + n for 30 ticks of 100 ms, about 3
-            // seconds. Each new trigger on the beam resets the count to 30. A key outside 1-8
-            // would add a new entry to dicTimer, for which no picture box exists.
-            foreach (byte b in irState.Keys)
+            // 与timer_Elapsed同一把锁，计时器不会在判断后被置空
+            lock (dicTimer)
             {
-                if (irState[b])
-                    dicTimer["pic" + b] = 30;
+                // An active IR beam n lights picture box "pic" + n for 30 ticks of 100 ms, about 3
+                // seconds. Each new trigger on the beam resets the count to 30. A key outside 1-8
+                // would add a new entry to dicTimer, for which no picture box exists.
+                foreach (byte b in irState.Keys)
+                {
+                    if (irState[b])
+                        dicTimer["pic" + b] = 30;
+                }
+                // A single timer serves all eight lamps. It disposes itself once every count reaches
+                // 0, and the next trigger creates it again.
+                if (timer == null)
+                    timer = new System.Threading.Timer(timer_Elapsed, dicPicState, 0, 100);
             }
-            // A single timer serves all eight lamps. It disposes itself once every count reaches
-            // 0, and the next trigger creates it again.
-            if (timer == null)
-                timer = new System.Threading.Timer(timer_Elapsed, dicPicState, 0, 100);
         }
 
         /// <summary>
@@ -735,57 +743,61 @@ namespace PortalDemo
         private void timer_Elapsed(object obj)
         {
             Dictionary<string, bool> picState = (Dictionary<string, bool>)obj;
-            bool stop = true;
-            // Keys are copied first because the loop writes to dicTimer, and writing to a
-            // Dictionary while enumerating it would throw.
-            List<string> keyList = new List<string>();
-            keyList.AddRange(dicTimer.Keys);
-            foreach (var key in keyList)
+            // 门禁事件线程也改写dicTimer和timer：同一把锁
+            lock (dicTimer)
             {
-                if (dicTimer[key] == 30)
+                bool stop = true;
+                // Keys are copied first because the loop writes to dicTimer, and writing to a
+                // Dictionary while enumerating it would throw.
+                List<string> keyList = new List<string>();
+                keyList.AddRange(dicTimer.Keys);
+                foreach (var key in keyList)
                 {
-                    // Each iteration captures its own key variable (foreach semantics in C# 5), so
-                    // the queued lambda updates the lamp for this iteration's key.
-                    pRight.BeginInvoke(new MethodInvoker(() =>
+                    if (dicTimer[key] == 30)
                     {
-                        // picState keeps a repeated tick from reassigning an image that is already
-                        // shown.
-                        if (!picState[key])
+                        // Each iteration captures its own key variable (foreach semantics in C# 5), so
+                        // the queued lambda updates the lamp for this iteration's key.
+                        pRight.BeginInvoke(new MethodInvoker(() =>
                         {
-                            ((PictureBox)pRight.Controls.Find(key, false)[0]).Image = pRed;
-                            picState[key] = true;
+                            // picState keeps a repeated tick from reassigning an image that is already
+                            // shown.
+                            if (!picState[key])
+                            {
+                                ((PictureBox)pRight.Controls.Find(key, false)[0]).Image = pRed;
+                                picState[key] = true;
 
-                        }
-                    }));
-                    stop = false;
-                    dicTimer[key]--;
-                }
-                else if (dicTimer[key] == 0)
-                {
-                    pRight.BeginInvoke(new MethodInvoker(() =>
+                            }
+                        }));
+                        stop = false;
+                        dicTimer[key]--;
+                    }
+                    else if (dicTimer[key] == 0)
                     {
-                        if (picState[key])
+                        pRight.BeginInvoke(new MethodInvoker(() =>
                         {
-                            ((PictureBox)pRight.Controls.Find(key, false)[0]).Image = pGray;
-                            picState[key] = false;
+                            if (picState[key])
+                            {
+                                ((PictureBox)pRight.Controls.Find(key, false)[0]).Image = pGray;
+                                picState[key] = false;
 
-                        }
-                    }));
+                            }
+                        }));
+                    }
+                    else
+                    {
+                        stop = false;
+                        dicTimer[key]--;
+                    }
                 }
-                else
+                // Stop only when every lamp has reached 0. Change(-1, -1) halts further callbacks
+                // before Dispose, and clearing the field lets Gate_OnRxdIrTriggerState start a new
+                // timer.
+                if (stop)
                 {
-                    stop = false;
-                    dicTimer[key]--;
+                    timer.Change(-1, -1);
+                    timer.Dispose();
+                    timer = null;
                 }
-            }
-            // Stop only when every lamp has reached 0. Change(-1, -1) halts further callbacks
-            // before Dispose, and clearing the field lets Gate_OnRxdIrTriggerState start a new
-            // timer.
-            if (stop)
-            {
-                timer.Change(-1, -1);
-                timer.Dispose();
-                timer = null;
             }
         }
 
@@ -1185,11 +1197,15 @@ namespace PortalDemo
                 ReportTagMsg report = new ReportTagMsg();
                 // cmd is the direction itself: "In" or "Out".
                 report.cmd = inoutState.ToString();
-                foreach (DataRow dr in mDt.Rows)
+                // 在读写器线程上运行：与界面线程加入标签同一把锁
+                lock (Common.LockRxdTagData)
                 {
-                    // The server gets every EPC currently in the table, not only the tags read
-                    // since the last direction change.
-                    report.epcs.Add(dr["EPC"].ToString().Trim(' '));
+                    foreach (DataRow dr in mDt.Rows)
+                    {
+                        // The server gets every EPC currently in the table, not only the tags read
+                        // since the last direction change.
+                        report.epcs.Add(dr["EPC"].ToString().Trim(' '));
+                    }
                 }
                 MemoryStream Stream = new MemoryStream();
                 DataContractJsonSerializer Serializer = new DataContractJsonSerializer(typeof(ReportTagMsg));
@@ -1200,9 +1216,8 @@ namespace PortalDemo
                 // propagates out of this method to the in/out event handler.
                 string result = Http(Common.httpurl, "POST", "application/json;charset=utf-8", null, jsonString);
 
-                // The reply is decoded with the system default code page rather than UTF-8 before
-                // being parsed as JSON.
-                byte[] data = Encoding.Default.GetBytes(result);
+                // The reply text goes back to UTF-8 bytes for the JSON parser.
+                byte[] data = Encoding.UTF8.GetBytes(result);
                 Stream = new MemoryStream(data);
                 DataContractJsonSerializer serializerrsp = new DataContractJsonSerializer(typeof(HttpRsp));
                 HttpRsp p = (HttpRsp)serializerrsp.ReadObject(Stream);
@@ -1878,6 +1893,7 @@ namespace PortalDemo
             // This is the shared Common.easParam object, not a copy, so the mode written here is
             // also what later readers of Common.easParam see.
             EasParameter easParam = Common.easParam;
+            byte oldMode = easParam.Mode;
             // Mode 2 means the alarm is off, matching how chbEasEnable is set from eas.Mode
             // elsewhere. Turning the alarm on from mode 2 selects mode 1; any other existing mode
             // is kept.
@@ -1886,6 +1902,12 @@ namespace PortalDemo
             if (!result)
             {
                 Console.WriteLine(errString);
+                // 门禁没有接受：模式和勾选恢复原样（恢复勾选时不再发送）
+                easParam.Mode = oldMode;
+                chbEasEnable.CheckedChanged -= chbEasEnable_CheckedChanged;
+                chbEasEnable.Checked = oldMode != 2;
+                chbEasEnable.CheckedChanged += chbEasEnable_CheckedChanged;
+                setText(lblMsg, "运行消息：声光报警设置失败：" + errString);
             }
         }
 
@@ -1948,11 +1970,14 @@ namespace PortalDemo
                 // Single reader: the antenna mask and loop flag come from reader 1's stored
                 // trigger frame. Multiple gates: they come from each gate's saved scan
                 // configuration, where the antenna is parsed as hex text.
-                uint ant = param.ScanParam.Antenna;
-                bool isLoop = param.ScanParam.IsLoop;
-                if (Common.Gate.ScanTID(ant, isLoop, 6, out errStr))
+                if (param != null && param.ScanParam != null)
                 {
-                    scaned = true;
+                    uint ant = param.ScanParam.Antenna;
+                    bool isLoop = param.ScanParam.IsLoop;
+                    if (Common.Gate.ScanTID(ant, isLoop, 6, out errStr))
+                    {
+                        scaned = true;
+                    }
                 }
             }
             else

@@ -154,6 +154,18 @@ namespace PortalDemo.Tests
         }
 
         [Fact]
+        public void ScanAndTidScanFailWhenTriggerFrameQueryFails()
+        {
+            Connect();
+            // 门禁断开：触发帧查询失败
+            gate.Stop();
+            Call("tBtnScan_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => Get<Label>("lblMsg").Text == "运行消息：扫描标签失败"));
+            Call("tBtnScanTID_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => Get<Label>("lblMsg").Text.StartsWith("运行消息：发送扫描标签指令失败")));
+        }
+
+        [Fact]
         public void MultiGateTidScanTakesScanConfiguration()
         {
             Connect();

@@ -81,6 +81,42 @@ namespace PortalDemo.Tests
             Assert.True(without);
         }
 
+        [Fact]
+        public void InEventReportsWhileTagsAreStillAdded()
+        {
+            string[] epcs = Enumerable.Range(0, 100).Select(i => "3000" + i.ToString("X4")).ToArray();
+            ReportService server = StartReportServer(null);
+            Gate_InOutStateParameter state = new Gate_InOutStateParameter();
+            state.State = 0x10;
+            Exception error = null;
+            try
+            {
+                using (FormMain main = MainWithTags(epcs))
+                {
+                    // 进出事件在读写器线程上报，同时界面线程还在加入读到的标签
+                    Thread reader = new Thread(() =>
+                    {
+                        try { for (int n = 0; n < 20; n++) MainWindowTests.Call(main, "Gate_OnRxdInOutState", "Gate1", state); }
+                        catch (Exception ex) { error = ex.InnerException ?? ex; }
+                    });
+                    reader.Start();
+                    for (int i = 0; reader.IsAlive; i++)
+                    {
+                        RxdTagData tag = new RxdTagData();
+                        tag.EPC = Util.ConvertHexStringToByteArray("3001" + (i & 0xFFFF).ToString("X4"));
+                        tag.Antenna = 1;
+                        MainWindowTests.Call(main, "IReader_OnTagDataReceived", "Gate1", tag);
+                    }
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+            Assert.Null(error);
+            Assert.Contains("\"3000 0063\"", server.LastRequest);
+        }
+
         //门禁（客户端模式）连到程序的TCP服务，等服务接受
         private static TcpClient ConnectGate()
         {
