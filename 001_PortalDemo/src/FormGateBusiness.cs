@@ -202,6 +202,11 @@ namespace PortalDemo
             string error;
             bool CodeEnable = false;
             EasParameter temp = Common.Gate.Gate_GetEas(out error);
+            if (temp == null)
+            {
+                MessageBox.Show("查询失败:" + error);
+                return;
+            }
 
             // The enable box starts ticked and is cleared below only for mode 2.
             ckbEas.Checked = true;
@@ -243,7 +248,8 @@ namespace PortalDemo
             numEasTime.Value = temp.Time;
 
             // A mode-1 reply that carries EPC data shows the single match/mask pair, and the ten
-            // match groups are locked. Otherwise each group's enabled state is read.
+            // match groups are locked. Otherwise the groups are unlocked again and each group's
+            // enabled state is read.
             if (CodeEnable)
             {
                 btnEasModify.Enabled = false;
@@ -251,6 +257,8 @@ namespace PortalDemo
             }
             else
             {
+                btnEasModify.Enabled = true;
+                lstEas.Enabled = true;
                 // Ten groups, numbered 0–9, match the ten items in lstEas. A group whose read
                 // returns null keeps its current check state.
                 for (int i = 0; i < 10; i++)
@@ -677,8 +685,8 @@ namespace PortalDemo
                 return;
             }
             // The IP text must be non-empty even when the mode is being disabled, though it is
-            // only sent when enabled.
-            if (txtClientModeIP.Text.Trim() == "")
+            // only sent when enabled, and then it must be a valid address.
+            if (txtClientModeIP.Text.Trim() == "" || (rbClientModeEnable.Checked && !Util.IsIP(txtClientModeIP.Text.Trim())))
             {
                 MessageBox.Show("请完成配置参数");
                 return;
@@ -823,18 +831,23 @@ namespace PortalDemo
             }
             try {
                 string error;
-                // Reader module addresses are 1-based: list index 0 is reader 1. Any failure in
-                // the call or in setting the controls is ignored, and the controls keep whatever
-                // was already set.
+                // Reader module addresses are 1-based: list index 0 is reader 1. A failed call or
+                // a value the lists cannot show is reported, and the controls keep whatever was
+                // already set.
                 GateInventoryModeParameter temp = Common.Gate.Gate_GetInventoryMode((byte)(cbReader.SelectedIndex + 1), out error);
+                if (temp == null)
+                {
+                    MessageBox.Show("查询失败:" + error);
+                    return;
+                }
                 cbInventoryMode.SelectedIndex = temp.Mode;
                 cbInventoryModeSession.SelectedIndex = temp.Session;
                 // The device uses 3 for the AB flag, which sits at list index 2. Values 0 and 1 (A
                 // and B) map directly.
                 cbInventoryModeFlag.SelectedIndex = temp.Target == 3 ? 2 : temp.Target;
                 numInventoryModeRepeat.Value = temp.Repeat;
-            }catch(Exception){
-
+            }catch(Exception ex){
+                MessageBox.Show("查询失败:" + ex.Message);
             }
             
         }
@@ -1058,18 +1071,19 @@ namespace PortalDemo
         private void btnDeviceidQuery_Click(object sender, EventArgs e)
         {
             string error = "";
-            // Any error text from the call is not shown. The box displays whatever bytes come
-            // back.
+            // The box displays whatever bytes come back; a failed query shows its error text.
             byte[] devecieID = Common.Gate.GetDeviceID(out error);
-            txtDevicdID.Text = Util.ConvertByteArrayToHexString(devecieID);
+            if (devecieID != null)
+                txtDevicdID.Text = Util.ConvertByteArrayToHexString(devecieID);
+            else
+                MessageBox.Show("查询失败:" + error);
         }
 
         private void btnDeviceidSet_Click(object sender, EventArgs e)
         {
             string error = "";
-            // The ID must be exactly 8 characters after trimming, which converts to 4 bytes. Hex
-            // validity itself is not checked here.
-            if (txtDevicdID.Text.Trim().Length != 8)
+            // The ID must be exactly 8 hex characters after trimming, which converts to 4 bytes.
+            if (txtDevicdID.Text.Trim().Length != 8 || !Util.IsHexString(txtDevicdID.Text.Trim()))
             {
                 MessageBox.Show("设备ID为8位十六进制字符串，请正确输入！");
             }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GateSimulator;
 using PortalAPI;
@@ -11,8 +13,8 @@ namespace PortalDemo.Tests
 {
     /// <summary>
     /// 门禁业务对话框的输入检查和映射，经Common.Gate与门禁替身（在配置给Gate1的端口上）。
-    /// 设置类按钮无论成败都弹MessageBox（会阻塞测试），所以这里只走不弹框的路径：查询、勾选匹配组、
-    /// 十六进制按键过滤；设置时的提示和对话框写的天线槽由手工运行检查
+    /// 设置类按钮无论成败都弹MessageBox（会阻塞测试）：要看提示的用例经MessagesDuring运行，
+    /// 期间弹出的框都被点掉；设置成功时的提示和对话框写的天线槽由手工运行检查
     /// </summary>
     public class GateBusinessDialogTests : IDisposable
     {
@@ -62,6 +64,40 @@ namespace PortalDemo.Tests
             typeof(FormGateBusiness).GetMethod("textBox_KeyPress", flags).Invoke(dialog, new object[] { Find<TextBox>("txtEasData"), press });
             return press.Handled;
         }
+
+        /// <summary>
+        /// 运行action，再处理窗口消息直到until成立（最多10秒）；期间任何线程弹出的MessageBox都点掉，
+        /// 按弹出顺序返回它们的文字
+        /// </summary>
+        internal static List<string> MessagesDuring(Action action, Func<bool> until = null)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (until != null && !until() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return texts;
+        }
         #endregion
 
         [Fact]
@@ -81,6 +117,30 @@ namespace PortalDemo.Tests
             Click("btnEasQuery");
             Assert.False(Find<CheckBox>("ckbEas").Checked);
             Assert.Equal(2, Common.easMode);
+        }
+
+        [Fact]
+        public void EasQueryOfALostGateShowsTheFailure()
+        {
+            // 门禁断开后查询无应答：提示失败，不再访问空的查询结果
+            gate.Stop();
+            List<string> shown = MessagesDuring(() => Click("btnEasQuery"));
+            Assert.Single(shown);
+            Assert.StartsWith("查询失败:", shown[0]);
+        }
+
+        [Fact]
+        public void EasGroupsUnlockWhenALaterReplyHasNoSinglePair()
+        {
+            // 模式1带匹配数据的应答锁住十个匹配组和"修改"；之后其他模式的应答再解锁
+            Assert.True(Common.Gate.Gate_SetEas(new EasParameter { Mode = 1, Time = 3, EPC = new byte[] { 0xE2, 0x00 }, Mask = new byte[] { 0xFF, 0x00 } }, out errStr));
+            Click("btnEasQuery");
+            Assert.False(Find<CheckedListBox>("lstEas").Enabled);
+            Assert.False(Find<Button>("btnEasModify").Enabled);
+            Assert.True(Common.Gate.Gate_SetEas(new EasParameter { Mode = 18, Time = 3 }, out errStr));
+            Click("btnEasQuery");
+            Assert.True(Find<CheckedListBox>("lstEas").Enabled);
+            Assert.True(Find<Button>("btnEasModify").Enabled);
         }
 
         [Fact]
@@ -132,6 +192,23 @@ namespace PortalDemo.Tests
                 Assert.True(gate.Command(line, out errStr), errStr);
             Click("btnGpiQuery");
             Assert.Equal(new[] { "高", "低", "低", "低" }, Texts("cbGPI1", "cbGPI2", "cbGPI3", "cbGPI4"));
+        }
+
+        [Fact]
+        public void MalformedClientIpOrDeviceIdIsRefusedBeforeSending()
+        {
+            // 开启客户端模式时IP须合法，设备ID须为8位十六进制；否则只提示，门禁上的设置不变
+            Find<RadioButton>("rbClientModeEnable").Checked = true;
+            Find<TextBox>("txtClientModeIP").Text = "192.168.1";
+            Find<TextBox>("txtDevicdID").Text = "0A0B0C0G";
+            byte[] client = gate.Settings["61"], id = gate.Settings["95"];
+            Assert.Equal(new[] { "请完成配置参数", "设备ID为8位十六进制字符串，请正确输入！" }, MessagesDuring(() =>
+            {
+                Click("btnClientNodeConfig");
+                Click("btnDeviceidSet");
+            }));
+            Assert.Equal(client, gate.Settings["61"]);
+            Assert.Equal(id, gate.Settings["95"]);
         }
 
         [Fact]
