@@ -73,7 +73,10 @@ namespace PortalDemo
             string strErr;
             DateTime dtUTC = Common.Gate.Gate_Ctrb_GetUtcTime(out strErr);
             // The board's time is shown as it is returned, without converting it to local time.
-            txtUtcTime.Text = dtUTC.ToString("yyyy-MM-dd HH:mm:ss");
+            if (strErr == "")
+                txtUtcTime.Text = dtUTC.ToString("yyyy-MM-dd HH:mm:ss");
+            else
+                MessageBox.Show("查询失败:" + strErr);
         }
 
         private void btnUtcConfig_Click(object sender, EventArgs e)
@@ -160,7 +163,10 @@ namespace PortalDemo
             ProtocolVersion pVersion = Common.Gate.Gate_Ctrb_GetModuleType(out strErr);
             // The protocol is shown by its enum name, which only appears in the list when it is
             // one of the listed items.
-            cbProtocol.Text = pVersion.ToString();
+            if (strErr == "")
+                cbProtocol.Text = pVersion.ToString();
+            else
+                MessageBox.Show("查询失败:" + strErr);
         }
 
         private void btnProtocolConfig_Click(object sender, EventArgs e)
@@ -193,7 +199,8 @@ namespace PortalDemo
 
         private void btnFUp_Click(object sender, EventArgs e)
         {
-            if (txtFileName.Text == "")
+            // A file moved or deleted since it was chosen counts as no file.
+            if (!System.IO.File.Exists(txtFileName.Text))
                 MessageBox.Show("请选择升级文件");
             else
             {
@@ -302,12 +309,24 @@ namespace PortalDemo
         private void btnVerQuery_Click(object sender, EventArgs e)
         {
             string strErr;
-            txtVer.Text = Common.Gate.Gate_Ctrb_VersionQuery(out strErr);
+            string strVer = Common.Gate.Gate_Ctrb_VersionQuery(out strErr);
+            if (strErr == "")
+                txtVer.Text = strVer;
+            else
+                MessageBox.Show("查询失败:" + strErr);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        private void FormGateCtrb_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // An upgrade thread reaches the controls through Invoke until it ends, so the dialog
+            // stays open while either upgrade button is disabled.
+            if (!btnFUp.Enabled || !btnBasebandUp.Enabled)
+                e.Cancel = true;
         }
 
         private void btnBasebandUpBrow_Click(object sender, EventArgs e)
@@ -322,21 +341,31 @@ namespace PortalDemo
 
         private void btnBasebandUp_Click(object sender, EventArgs e)
         {
-            if (txtBasebandUp.Text == "")
+            if (!System.IO.File.Exists(txtBasebandUp.Text))
                 MessageBox.Show("请选择升级文件");
+            else if (cbReader.SelectedIndex == -1)
+                MessageBox.Show("请选择升级的读写器模块");
             else
             {
+                // As with the firmware upload, the button stays disabled until the upgrade ends,
+                // and bUp runs on a worker thread, reaching the controls through Invoke.
                 btnBasebandUp.Enabled = false;
-                // bUp is run through Invoke on the UI thread, so it touches controls directly
-                // without marshalling.
-                this.Invoke(new MethodInvoker(delegate() { bUp(); }));
+                Thread t = new Thread(bUp);
+                t.Start();
             }
         }
 
         private void bUp()
         {
             string filename = "";
-            filename = txtBasebandUp.Text;
+            byte module = 0;
+            this.Invoke(new MethodInvoker(delegate()
+            {
+                filename = txtBasebandUp.Text;
+                // The module number sent is the list index plus one, so "1" and "2" go out as 1
+                // and 2.
+                module = (byte)(cbReader.SelectedIndex + 1);
+            }));
             byte[] fileContent = GetFileContent(filename);
 
             int fileSize = fileContent.Length;
@@ -348,8 +377,11 @@ namespace PortalDemo
             int pCount = fileSize / contentSize;
             if (fileSize % contentSize != 0)
                 pCount++;
-            pbBasebandUp.Maximum = pCount;
-            pbBasebandUp.Value = 0;
+            this.Invoke(new MethodInvoker(delegate()
+            {
+                pbBasebandUp.Maximum = pCount;
+                pbBasebandUp.Value = 0;
+            }));
             bool bRs = true;
             string strErr = "";
             Gate_CtrbUpdataAppPackage packetStart = new Gate_CtrbUpdataAppPackage();
@@ -357,9 +389,8 @@ namespace PortalDemo
             packetStart.UpdataPackage=new byte[2];
 
             // The reader-module upgrade opens with a start packet: serial 0 and a 2-byte zero
-            // payload. The module number sent is the list index plus one, so "1" and "2" go out as
-            // 1 and 2.
-            bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packetStart, out strErr);
+            // payload.
+            bRs = Common.Gate.GateBasebandUpgrade(module, packetStart, out strErr);
             // One first attempt plus up to four retries, 100 ms apart, so at most five sends per
             // packet before giving up.
             int retry = 0;
@@ -371,7 +402,7 @@ namespace PortalDemo
                     break;
                 }
                 Thread.Sleep(100);
-                bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packetStart, out strErr);
+                bRs = Common.Gate.GateBasebandUpgrade(module, packetStart, out strErr);
                 retry++;
             }
             // Short pause after the start packet before the first data packet is sent.
@@ -405,7 +436,7 @@ namespace PortalDemo
                     packet.SerialNumber = packetIndex;
                     packet.UpdataPackage = data;
 
-                    bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packet, out strErr);
+                    bRs = Common.Gate.GateBasebandUpgrade(module, packet, out strErr);
                     retry = 0;
                     while (!bRs)
                     {
@@ -415,14 +446,17 @@ namespace PortalDemo
                             break;
                         }
                         Thread.Sleep(100);
-                        bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packet, out strErr);
+                        bRs = Common.Gate.GateBasebandUpgrade(module, packet, out strErr);
                         retry++;
                     }
                     if (!bRs)
                     {
                         break;
                     }
-                    pbBasebandUp.Value++;
+                    this.Invoke(new MethodInvoker(delegate()
+                    {
+                        pbBasebandUp.Value++;
+                    }));
                     // Advance by the payload only, without the 2 length bytes, so position stays
                     // an offset into the file.
                     position += (data.Length - 2);
@@ -441,7 +475,7 @@ namespace PortalDemo
                 packetEnd.SerialNumber = 0xFFFFFFFF;
                 packetEnd.UpdataPackage = new byte[2];
 
-                bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packetEnd, out strErr);
+                bRs = Common.Gate.GateBasebandUpgrade(module, packetEnd, out strErr);
                 retry = 0;
                 while (!bRs)
                 {
@@ -451,7 +485,7 @@ namespace PortalDemo
                         break;
                     }
                     Thread.Sleep(100);
-                    bRs = Common.Gate.GateBasebandUpgrade((byte)(cbReader.SelectedIndex + 1), packetEnd, out strErr);
+                    bRs = Common.Gate.GateBasebandUpgrade(module, packetEnd, out strErr);
                     retry++;
                 }
             }
@@ -461,9 +495,12 @@ namespace PortalDemo
             else
                 MessageBox.Show("升级失败：" + strErr);
 
-            btnBasebandUp.Enabled = true;
+            this.Invoke(new MethodInvoker(delegate()
+            {
+                btnBasebandUp.Enabled = true;
+            }));
             // The module is reset after the upgrade, whether it succeeded or failed.
-            Common.Gate.ModuleReset((byte)(cbReader.SelectedIndex + 1), out strErr);
+            Common.Gate.ModuleReset(module, out strErr);
             
         }
 
@@ -999,6 +1036,7 @@ namespace PortalDemo
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "门禁控制板";
+            FormClosing += new System.Windows.Forms.FormClosingEventHandler(FormGateCtrb_FormClosing);
             panel1.ResumeLayout(false);
             groupBox7.ResumeLayout(false);
             groupBox7.PerformLayout();
