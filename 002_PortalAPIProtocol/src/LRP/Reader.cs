@@ -23,7 +23,7 @@ namespace PortalAPI.Protocol.LRP
         public Reader() : this(null, null) { }
         /// <summary>
         /// Subscribes to the static BaseReader.OnApiException, so every instance hears every
-        /// reader's API errors. The handler forwards them with the sender name.
+        /// reader's API errors. The handler forwards only this reader's, with its name.
         /// </summary>
         public Reader(string readerName) : base(readerName) { BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException); base.OnMessageNotificationReceived += new MessageNotificationReceivedHandle(Reader_OnMessageNotificationReceived); }
         public Reader(string connStr, IPort commPort) : base(connStr, commPort)
@@ -39,6 +39,10 @@ namespace PortalAPI.Protocol.LRP
         public bool Connect(out string errStr)
         {
             errStr = "";
+            // Disconnect drops the static subscription so a dropped reader can be collected;
+            // it is taken again here, once.
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
+            BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
             try
             {
                 base.Connect();
@@ -62,13 +66,14 @@ namespace PortalAPI.Protocol.LRP
             return base.IsConnected;
         }
         /// <summary>
-        /// Only error code "FFF22" is raised as OnBrokenNetwork. All other API errors are dropped
-        /// here.
+        /// Only error code "FFF22" from this reader is raised as OnBrokenNetwork. All other API
+        /// errors are dropped here.
         /// </summary>
-        private void Reader_OnApiException(string senderName, ErrInfo e) { if (e.ErrCode == "FFF22") { if (OnBrokenNetwork != null) { OnBrokenNetwork(senderName, e.ErrMsg); } } }
+        private void Reader_OnApiException(string senderName, ErrInfo e) { if (e.ErrCode == "FFF22" && senderName == this.ReaderName) { if (OnBrokenNetwork != null) { OnBrokenNetwork(senderName, e.ErrMsg); } } }
         public void Disconnect(out string errStr)
         {
             errStr = "";
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
             try 
             { 
                 base.Disconnect(); 

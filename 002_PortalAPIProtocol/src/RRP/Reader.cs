@@ -113,6 +113,10 @@ namespace PortalAPI.Protocol.RRP
         public bool Connect(out string errStr)
         {
             errStr = "";
+            // Disconnect drops the static subscription so a dropped reader can be collected;
+            // it is taken again here, once.
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
+            BaseReader.OnApiException += new ApiExceptionHandle(Reader_OnApiException);
             try
             {
                 this.Connect();
@@ -146,6 +150,7 @@ namespace PortalAPI.Protocol.RRP
         public void Disconnect(out string errStr)
         {
             errStr = "";
+            BaseReader.OnApiException -= new ApiExceptionHandle(Reader_OnApiException);
             try
             {
                 this.Disconnect();

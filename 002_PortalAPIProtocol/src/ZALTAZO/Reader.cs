@@ -206,12 +206,12 @@ namespace PortalAPI.Protocol.ZALTAZO
 
         /// <summary>
         /// OnApiException is static, so errors from any BaseReader arrive here. Only code "FFF22"
-        /// is forwarded, as OnBrokenNetwork, with the sender's name. All other codes are ignored by
-        /// this handler.
+        /// from this reader is forwarded, as OnBrokenNetwork, with the sender's name. All other
+        /// codes are ignored by this handler.
         /// </summary>
         private void Reader_OnApiException(String senderName, ErrInfo e)
         {
-            if (e.ErrCode == "FFF22")
+            if (e.ErrCode == "FFF22" && senderName == this.ReaderName)
             {
                 if (OnBrokenNetwork != null)
                 {
