@@ -111,6 +111,31 @@ namespace PortalAPI.Tests
             Assert.False(reader.Connect(out errStr));
             Assert.False(reader.IsConnected);
         }
+
+        [Theory]
+        [InlineData(typeof(Protocol.ZALTAZO.Reader))]
+        [InlineData(typeof(Protocol.LRP.Reader))]
+        [InlineData(typeof(Protocol.RRP.Reader))]
+        public void ReaderBuiltThroughSettersReportsTags(Type type)
+        {
+            // 无参构造，再经IReader设置名称、协议和端口
+            string protocol = type.Namespace.Substring(type.Namespace.LastIndexOf('.') + 1);
+            using (Stand s = new Stand(protocol))
+            {
+                List<RxdTagData> tags = new List<RxdTagData>();
+                IReader reader = (IReader)Activator.CreateInstance(type);
+                reader.ReaderName = "Reader_" + protocol;
+                reader.ProtocolVer = (ProtocolVersion)Enum.Parse(typeof(ProtocolVersion), protocol);
+                reader.CommPort = new ConfigFile().FindReaderItem(reader.ReaderName).CreatePort();
+                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
+                Assert.True(reader.Connect(out s.ErrStr));
+                Assert.True(reader.ScanEPC(0x01, true, out s.ErrStr));
+                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
+                reader.Stop(out s.ErrStr);
+                reader.Disconnect(out s.ErrStr);
+                Assert.Equal(Epc, tags[0].EPC);
+            }
+        }
         #endregion
 
         #region 盘点
@@ -407,22 +432,6 @@ namespace PortalAPI.Tests
                 Assert.Equal(ip, s.Reader.GetIpParameter(out s.ErrStr).IP);
             }
         }
-
-        [Fact]
-        public void ZaltazoReaderBuiltWithSettersReadsTag()
-        {
-            using (Stand s = new Stand("ZALTAZO"))
-            {
-                IReader reader = new Protocol.ZALTAZO.Reader();
-                reader.ReaderName = "Reader_ZALTAZO";
-                reader.CommPort = new ConfigFile().FindReaderItem("Reader_ZALTAZO").CreatePort();
-                reader.ProtocolVer = ProtocolVersion.ZALTAZO;
-                Assert.True(reader.Connect(out s.ErrStr));
-                RxdTagData read = reader.ReadTag(new ReadTagParameter { Antenna = 1 }, out s.ErrStr);
-                reader.Disconnect(out s.ErrStr);
-                Assert.Equal(Epc, read.EPC);
-            }
-        }
         #endregion
 
         #region RRP
@@ -457,26 +466,6 @@ namespace PortalAPI.Tests
                 string errStr;
                 reader.Disconnect(out errStr);
                 server.Stop();
-            }
-        }
-
-        [Fact]
-        public void RrpReaderSetUpThroughInterfaceReportsLoopTags()
-        {
-            using (Stand s = new Stand("RRP"))
-            {
-                IReader reader = new Protocol.RRP.Reader();
-                reader.ReaderName = "Reader_RRP";
-                reader.CommPort = new ConfigFile().FindReaderItem("Reader_RRP").CreatePort();
-                reader.ProtocolVer = ProtocolVersion.RRP;
-                List<RxdTagData> tags = new List<RxdTagData>();
-                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
-                Assert.True(reader.Connect(out s.ErrStr));
-                Assert.True(reader.ScanEPC(0x01, true, out s.ErrStr));
-                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
-                reader.Stop(out s.ErrStr);
-                reader.Disconnect(out s.ErrStr);
-                Assert.Equal(Epc, tags[0].EPC);
             }
         }
 
@@ -548,26 +537,6 @@ namespace PortalAPI.Tests
             Protocol.LRP.WriteTag write = new Protocol.LRP.WriteTag(new WriteTagParameter { WriteData = new byte[2], SelectTagParameter = Select });
             write.ReceivedData = new byte[] { 0xA0, 0x03, 0x01, 0x82, 0xDA };
             Assert.Equal(MsgStatusCode.Failure, write.StatusCode);
-        }
-
-        [Fact]
-        public void LrpReaderBuiltThroughSettersReportsTags()
-        {
-            using (Stand s = new Stand("LRP"))
-            {
-                List<RxdTagData> tags = new List<RxdTagData>();
-                IReader reader = new Protocol.LRP.Reader();
-                reader.ReaderName = "Reader_LRP";
-                reader.ProtocolVer = ProtocolVersion.LRP;
-                reader.CommPort = new ConfigFile().FindReaderItem("Reader_LRP").CreatePort();
-                reader.OnTagDataReceived += (name, tag) => { lock (tags) tags.Add(tag); };
-                Assert.True(reader.Connect(out s.ErrStr));
-                Assert.True(reader.ScanEPC(0x01, true, out s.ErrStr));
-                Assert.True(GateFixture.WaitFor(() => { lock (tags) return tags.Count > 0; }));
-                reader.Stop(out s.ErrStr);
-                reader.Disconnect(out s.ErrStr);
-                Assert.Equal(Epc, tags[0].EPC);
-            }
         }
         #endregion
     }
