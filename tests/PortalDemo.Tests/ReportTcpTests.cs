@@ -170,17 +170,6 @@ namespace PortalDemo.Tests
                 byte[] two = power.Concat(fault).ToArray();
                 stream.Write(two, 0, two.Length);
                 Assert.Equal(fault, Read(stream, fault.Length));
-            }
-        }
-
-        [Fact]
-        public void ServiceEchoesFaultFrameWhoseHeadEndsAChunk()
-        {
-            byte[] fault = Frame((byte)PortStatusEnum.PortMasterSlaveCommunicationFailed, 0x01, 0x02);
-            byte[] power = Frame((byte)PortStatusEnum.PortPowerData, 0x12, 0x34);
-            using (TcpClient gate = ConnectGate())
-            {
-                NetworkStream stream = gate.GetStream();
                 // 故障帧的帧头0xEA是这次收到的最后一个字节
                 byte[] first = power.Concat(fault.Take(1)).ToArray();
                 stream.Write(first, 0, first.Length);
