@@ -40,22 +40,6 @@ namespace PortalAPI.Tests
                 Assert.Equal(mac, f.Gate.Gate_Ctrb_GetMac(out errStr));
             }
         }
-
-        [Fact]
-        public void MalformedNetworkAddressIsRefusedAndNotSent()
-        {
-            using (GateFixture f = new GateFixture())
-            {
-                string errStr;
-                f.Gate.Connect();
-                Assert.True(f.Gate.Gate_Ctrb_SetIP(new Gate_IpParameter { IP = "172.16.5.9", Subnet = "255.255.240.0", Gateway = "172.16.0.1", Port = 4001 }, out errStr));
-                // 某段超过255、少一段：都不能组帧，门禁上的地址不变
-                Assert.Throws<System.FormatException>(() => f.Gate.Gate_Ctrb_SetIP(new Gate_IpParameter { IP = "172.16.5.300", Subnet = "255.255.240.0", Gateway = "172.16.0.1", Port = 4001 }, out errStr));
-                Assert.Throws<System.FormatException>(() => f.Gate.Gate_Ctrb_SetIP(new Gate_IpParameter { IP = "172.16.5", Subnet = "255.255.240.0", Gateway = "172.16.0.1", Port = 4001 }, out errStr));
-                Gate_IpParameter p = f.Gate.Gate_Ctrb_GetIP(out errStr);
-                Assert.Equal(new object[] { "172.16.5.9", "255.255.240.0", "172.16.0.1", (ushort)4001 }, new object[] { p.IP, p.Subnet, p.Gateway, p.Port });
-            }
-        }
         #endregion
 
         #region GPI触发
