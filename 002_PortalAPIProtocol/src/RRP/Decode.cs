@@ -51,42 +51,42 @@ namespace PortalAPI.Protocol.RRP
                 else
                 {
                     //接收数据不为空
-                    byte[] arr3 = new byte[buff.Length + recvbuff.Length];
-                    Array.Copy(recvbuff, 0, arr3, 0, recvbuff.Length);
-                    Array.Copy(buff, 0, arr3, recvbuff.Length, buff.Length);
-                    recvbuff = arr3;
+                    byte[] temp = new byte[buff.Length + recvbuff.Length];
+                    Array.Copy(recvbuff, 0, temp, 0, recvbuff.Length);
+                    Array.Copy(buff, 0, temp, recvbuff.Length, buff.Length);
+                    recvbuff = temp;
                 }
                 // Below 8 bytes nothing is parsed and everything is kept for the next call.
                 if (recvbuff.Length >= 8)
                 {
                     //保存接收到的原始数据
-                    byte[] recvBuff = recvbuff;
+                    byte[] data = recvbuff;
 
                     //信息清零
                     recvbuff = null;
 
-                    // i is the scan position; flag marks the end of the last consumed frame, so
-                    // bytes between flag and a resync point are logged as dropped.
-                    int i = 0, flag = 0;
+                    // i is the scan position; lostIndex marks the end of the last consumed frame,
+                    // so bytes between lostIndex and a resync point are logged as dropped.
+                    int i = 0, lostIndex = 0;
 
-                    while (i < recvBuff.Length - 1)
+                    while (i < data.Length - 1)
                     {
-                        if ((recvBuff[i] == 0xA5) && (recvBuff[i + 1] == 0x5A))//判断帧头
+                        if ((data[i] == 0xA5) && (data[i + 1] == 0x5A))//判断帧头
                         {
                             //帧长度至少为8个字符
-                            if (i >= recvBuff.Length - 8)
+                            if (i >= data.Length - 8)
                             {
-                                recvbuff = new byte[recvBuff.Length - i];
-                                Array.Copy(recvBuff, i, recvbuff, 0, recvbuff.Length);
-                                if (i != flag)
+                                recvbuff = new byte[data.Length - i];
+                                Array.Copy(data, i, recvbuff, 0, recvbuff.Length);
+                                if (i != lostIndex)
                                 {
-                                    byte[] tempBuff = new byte[i - flag];
-                                    Array.Copy(recvBuff, flag, tempBuff, 0, tempBuff.Length);
+                                    byte[] tempBuff = new byte[i - lostIndex];
+                                    Array.Copy(data, lostIndex, tempBuff, 0, tempBuff.Length);
                                     Log.Debug("丢失的数据2：" + Util.ConvertByteArrayToHexString(tempBuff));
                                 }
                                 break;
                             }
-                            int tempLen = (recvBuff[i + 2] << 8) + recvBuff[i + 3];// 求得帧长度
+                            int tempLen = (data[i + 2] << 8) + data[i + 3];// 求得帧长度
                             // Lengths of 8 or less or over 500 are treated as a false header;
                             // scanning moves one byte on.
                             if ((tempLen > 500) || (tempLen <= 8))//丢弃长度为0或者大于500的
@@ -97,13 +97,13 @@ namespace PortalAPI.Protocol.RRP
                             // A partial frame is kept for the next call, but if it claims over 50
                             // bytes and more than 10 are buffered, a valid frame starting inside
                             // it is looked for first in case the claimed length was corrupt.
-                            if (tempLen > recvBuff.Length - i)// 如果数据不全
+                            if (tempLen > data.Length - i)// 如果数据不全
                             {
-                                recvbuff = new byte[recvBuff.Length - i];
-                                Array.Copy(recvBuff, i, recvbuff, 0, recvbuff.Length);
+                                recvbuff = new byte[data.Length - i];
+                                Array.Copy(data, i, recvbuff, 0, recvbuff.Length);
                                 if ((tempLen > 50) && (recvbuff.Length > 10))
                                 {
-                                    bool flag1 = false;
+                                    bool found = false;
                                     for (int j = 1; j < recvbuff.Length - 1; j++)
                                     {
                                         if ((recvbuff[j] == 0xA5) && (recvbuff[j + 1] == 0x5A))
@@ -125,11 +125,11 @@ namespace PortalAPI.Protocol.RRP
                                                     // The embedded frame's end in the original buffer is
                                                     // i + j + its length, since j counts from i.
                                                     i = i + j + crcBuff.Length;
-                                                    flag = i;
+                                                    lostIndex = i;
                                                     byte[] tempBuff = new byte[j];
                                                     Array.Copy(recvbuff, 0, tempBuff, 0, tempBuff.Length);
                                                     Log.Debug("丢失的数据5：" + Util.ConvertByteArrayToHexString(tempBuff));
-                                                    flag1 = true;
+                                                    found = true;
                                                     //清空数据等待重新组包
                                                     recvbuff = null;
                                                     break;
@@ -137,7 +137,7 @@ namespace PortalAPI.Protocol.RRP
                                             }
                                         }
                                     }
-                                    if (flag1)
+                                    if (found)
                                     {
                                         continue;
                                     }
@@ -145,55 +145,55 @@ namespace PortalAPI.Protocol.RRP
                                 break;
                             }
                             byte[] buffer = new byte[tempLen];
-                            Array.Copy(recvBuff, i, buffer, 0, buffer.Length);
+                            Array.Copy(data, i, buffer, 0, buffer.Length);
                             if (Common.ValidateMessage(buffer))//crc校验
                             {
                                 msgAry.Add(buffer);
                                 i += buffer.Length;
-                                flag = i;
+                                lostIndex = i;
                             }
                             else
                             {
-                                bool flag1 = false;
+                                bool found = false;
                                 // On a failed CRC, resync at the next header inside the claimed
                                 // frame; if none, skip the whole claimed length.
                                 for (int j = i + 1; j < tempLen + i; j++)
                                 {
-                                    if ((recvBuff[j] == 0xA5) && ((j + 1 == recvBuff.Length) || (recvBuff[j + 1] == 0x5A)))
+                                    if ((data[j] == 0xA5) && ((j + 1 == data.Length) || (data[j + 1] == 0x5A)))
                                     {
-                                        flag1 = true; 
-                                        byte[] tempBuff = new byte[j - flag];
-                                        Array.Copy(recvBuff, flag, tempBuff, 0, tempBuff.Length);
+                                        found = true; 
+                                        byte[] tempBuff = new byte[j - lostIndex];
+                                        Array.Copy(data, lostIndex, tempBuff, 0, tempBuff.Length);
                                         Log.Debug("丢失的数据3：" + Util.ConvertByteArrayToHexString(tempBuff));
                                         i = j;
-                                        flag = j;
+                                        lostIndex = j;
                                         break;
                                     }
                                 }
-                                if (!flag1)
+                                if (!found)
                                 {
-                                    byte[] tempBuff = new byte[recvBuff.Length - flag];
-                                    Array.Copy(recvBuff, flag, tempBuff, 0, tempBuff.Length);
+                                    byte[] tempBuff = new byte[data.Length - lostIndex];
+                                    Array.Copy(data, lostIndex, tempBuff, 0, tempBuff.Length);
                                     Log.Debug("丢失的数据4：" + Util.ConvertByteArrayToHexString(tempBuff));
-                                    i = flag = tempLen + i; 
+                                    i = lostIndex = tempLen + i; 
                                 }
                             }
                         }
                         else
                         {
-                            // Reaching the last byte without a header logs everything since flag
-                            // as dropped; that last byte is kept below only if it is 0xA5.
-                            if (i == recvBuff.Length - 1)
+                            // Reaching the last byte without a header logs everything since
+                            // lostIndex as dropped; that last byte is kept below only if it is 0xA5.
+                            if (i == data.Length - 1)
                             {
-                                byte[] tempBuff = new byte[recvBuff.Length - flag];
-                                Array.Copy(recvBuff, flag, tempBuff, 0, tempBuff.Length);
+                                byte[] tempBuff = new byte[data.Length - lostIndex];
+                                Array.Copy(data, lostIndex, tempBuff, 0, tempBuff.Length);
                                 Log.Debug("丢失的数据1：" + Util.ConvertByteArrayToHexString(tempBuff));
                             }
                             i++;
                         }
                     }
                     // 最后一个字节是帧头的第一个字节时留到下一次
-                    if ((i == recvBuff.Length - 1) && (recvBuff[i] == 0xA5))
+                    if ((i == data.Length - 1) && (data[i] == 0xA5))
                     {
                         recvbuff = new byte[] { 0xA5 };
                     }
