@@ -309,7 +309,7 @@ namespace PortalAPI.Protocol.GRP
                 // from the caller's msg object, not from the received sub-message.
                 if (m.ReceivedMessage.SubMessage.StatusCode > 0)
                 {
-                    errStr = ((IMessageNotification)msg).ErrInfo;
+                    errStr = msg.ErrInfo;
                     result = false;
                 }
             }

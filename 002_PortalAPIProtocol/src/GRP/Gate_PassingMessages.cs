@@ -217,7 +217,7 @@ namespace PortalAPI.Protocol.GRP
                 // given, msg is null and this getter throws.
                 get
                 {
-                    ((IMessageNotification)msg).ReceivedData = this.MessageFrame;
+                    msg.ReceivedData = this.MessageFrame;
                     return msg;
                 }
             }

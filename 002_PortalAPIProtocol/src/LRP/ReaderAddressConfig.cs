@@ -30,7 +30,7 @@ namespace PortalAPI.Protocol.LRP
         /// The reply byte 0x10 means success. Any other byte is a CommandError, and no reply at all
         /// gives -1.
         /// </summary>
-        public override MsgStatusCode StatusCode { get { if (rxData == null) { return (MsgStatusCode)(-1); } else if (ReceivedMessage != null && ((LRP.ReaderAddressConfig.ReceivedInfo)ReceivedMessage).ConfigResult == 0x10) { statusCode = MsgStatusCode.None; } else { statusCode = MsgStatusCode.CommandError; } return statusCode; } set { statusCode = value; } }
+        public override MsgStatusCode StatusCode { get { if (rxData == null) { return (MsgStatusCode)(-1); } else if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10) { statusCode = MsgStatusCode.None; } else { statusCode = MsgStatusCode.CommandError; } return statusCode; } set { statusCode = value; } }
         public ReaderAddressConfig.ReceivedInfo ReceivedMessage
         {
             get
