@@ -834,14 +834,14 @@ namespace PortalAPI.Protocol.GRP
         {
             byte antenna = Convert.ToByte(obj);
             List<byte> antennas = new List<byte>();
-            if ((antenna & 0x01) > 0) antennas.Add((byte)0);
-            if ((antenna & 0x02) > 0) antennas.Add((byte)1);
-            if ((antenna & 0x04) > 0) antennas.Add((byte)2);
-            if ((antenna & 0x08) > 0) antennas.Add((byte)3);
-            if ((antenna & 0x10) > 0) antennas.Add((byte)4);
-            if ((antenna & 0x20) > 0) antennas.Add((byte)5);
-            if ((antenna & 0x40) > 0) antennas.Add((byte)6);
-            if ((antenna & 0x80) > 0) antennas.Add((byte)7);
+            if ((antenna & 0x01) > 0) antennas.Add(0);
+            if ((antenna & 0x02) > 0) antennas.Add(1);
+            if ((antenna & 0x04) > 0) antennas.Add(2);
+            if ((antenna & 0x08) > 0) antennas.Add(3);
+            if ((antenna & 0x10) > 0) antennas.Add(4);
+            if ((antenna & 0x20) > 0) antennas.Add(5);
+            if ((antenna & 0x40) > 0) antennas.Add(6);
+            if ((antenna & 0x80) > 0) antennas.Add(7);
             // Each pass selects each antenna in turn, then reads 6 words of TID from offset 0. The
             // scanTag check inside the loop lets a stop take effect between antennas.
             while (scanTag)

@@ -16,7 +16,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    byte result = (byte)(0);
+                    byte result = 0;
 
                     // An empty reply reads as result 0 rather than throwing.
                     if (this.buff.Length >= 1)

@@ -30,7 +30,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    byte result = (byte)(0);
+                    byte result = 0;
 
                     if (this.buff.Length >= 1)
                     {

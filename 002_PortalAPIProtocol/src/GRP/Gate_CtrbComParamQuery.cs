@@ -63,7 +63,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    byte result = (byte)(0);
+                    byte result = 0;
 
                     // Address is byte 2, or 0 when the reply has fewer than three bytes.
                     if (this.buff.Length >= 3)

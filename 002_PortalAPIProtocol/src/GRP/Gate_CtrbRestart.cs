@@ -31,7 +31,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    byte result = (byte)(0);
+                    byte result = 0;
                     // The restart reply is a single result byte, or 0 when it is empty.
                     if (this.buff.Length >= 1)
                     {

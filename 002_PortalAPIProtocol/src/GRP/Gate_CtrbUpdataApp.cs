@@ -13,7 +13,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    byte result = (byte)(0);
+                    byte result = 0;
 
                     if (this.buff.Length >= 1)
                     {
@@ -33,7 +33,7 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    UInt32 result = (UInt32)(0);
+                    UInt32 result = 0;
 
                     if (this.buff.Length >= 5)
                     {

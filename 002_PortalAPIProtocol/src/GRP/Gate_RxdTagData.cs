@@ -47,9 +47,9 @@ namespace PortalAPI.Protocol.GRP
                         tagData = new PortalAPI.EntityClass.RxdTagData();
                         // The EPC length is the first two bytes, big-endian, and the EPC must fit
                         // after them.
-                        if (this.buff.Length >= 2 && this.buff.Length >= 2 + ((((int)this.buff[0]) << 8) + this.buff[1]))
+                        if (this.buff.Length >= 2 && this.buff.Length >= 2 + ((this.buff[0] << 8) + this.buff[1]))
                         {
-                            tagData.EPC = new byte[(((int)this.buff[0]) << 8) + this.buff[1]];
+                            tagData.EPC = new byte[(this.buff[0] << 8) + this.buff[1]];
                             idx += 2;
                             Array.Copy(this.buff, idx, tagData.EPC, 0, tagData.EPC.Length);
                             idx += tagData.EPC.Length;
@@ -81,9 +81,9 @@ namespace PortalAPI.Protocol.GRP
                             if (errCode == 0 && this.buff.Length >= tagData.EPC.Length + 10)
                             {
                                 if (this.buff.Length >= idx + 3 && this.buff[idx] == 0x03
-                                    && this.buff.Length >= idx + 3 + ((((int)this.buff[idx + 1]) << 8) + this.buff[idx + 2]))
+                                    && this.buff.Length >= idx + 3 + ((this.buff[idx + 1] << 8) + this.buff[idx + 2]))
                                 {
-                                    tagData.TID = new byte[(((int)this.buff[idx + 1]) << 8) + this.buff[idx + 2]];
+                                    tagData.TID = new byte[(this.buff[idx + 1] << 8) + this.buff[idx + 2]];
                                     idx += 3;
                                     Array.Copy(this.buff, idx, tagData.TID, 0, tagData.TID.Length);
                                     idx += tagData.TID.Length;
