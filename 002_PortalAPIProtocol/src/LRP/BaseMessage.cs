@@ -213,9 +213,9 @@ namespace PortalAPI.Protocol.LRP
                 uint type = msgType;
                 // Type 0x89 is widened to 0x890A before shifting, so its ID is 0x890A00 plus the
                 // address and does not match the plain form.
-                if (msgType == (byte)0x89)
+                if (msgType == 0x89)
                 {
-                    type = (uint)0x890A;
+                    type = 0x890A;
                 }
                 return (type << 8) + address;
             }

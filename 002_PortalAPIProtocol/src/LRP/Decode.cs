@@ -215,7 +215,7 @@ namespace PortalAPI.Protocol.LRP
             uint id = 0;
             if (msg != null && msg.Length >= 4)
             {
-                id = (uint)msg[3];
+                id = msg[3];
             }
             // When msg is null this dereferences it and throws; for a frame with 2 or 3 bytes the
             // type part is 0.

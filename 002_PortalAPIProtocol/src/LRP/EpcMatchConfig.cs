@@ -21,7 +21,7 @@ namespace PortalAPI.Protocol.LRP
                     // null, which is an error below.
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

@@ -19,7 +19,7 @@ namespace PortalAPI.Protocol.LRP
                 {
                     return MsgStatusCode.FFF00;
                 }
-                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == (byte)0x10)
+                if (ReceivedMessage != null && ReceivedMessage.ConfigResult == 0x10)
                 {
                     statusCode = MsgStatusCode.Ok;
                 }

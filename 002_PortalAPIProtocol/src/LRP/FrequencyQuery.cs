@@ -166,7 +166,7 @@ namespace PortalAPI.Protocol.LRP
                         // used by FrequencyConfig.
                         if (buff[0] == 0x04 && buff.Length > 5)
                         {
-                            data = (((int)buff[3]) << 16) + (((int)(buff[4]))<<8)+((int)buff[5]);
+                            data = (buff[3] << 16) + (buff[4] << 8) + buff[5];
                         }
                     }
                     return data;
