@@ -124,7 +124,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                         int offset = 5 + (IsRS485 ? 1 : 0);
                         if (value.Length >= offset)
                         {
-                            ushort length = (ushort)(((int)value[offset - 2] << 8) + value[offset - 1]);
+                            ushort length = (ushort)((value[offset - 2] << 8) + value[offset - 1]);
                             // Requires the whole body plus the two trailing check bytes to fit.
                             // For example, without RS485 a length of 0x0004 takes bytes 5 to 8, so
                             // the frame needs at least 11 bytes.
@@ -133,7 +133,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                                 this.bodyLength = length;
                                 this.msgBody = new byte[this.bodyLength];
                                 Array.Copy(value, offset, this.msgBody, 0, this.bodyLength);
-                                this.crc = (ushort)(((int)value[value.Length - 2] << 8) + value[value.Length - 1]);
+                                this.crc = (ushort)((value[value.Length - 2] << 8) + value[value.Length - 1]);
                             }
                         }
                     }

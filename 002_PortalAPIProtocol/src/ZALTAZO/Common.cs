@@ -40,7 +40,7 @@ namespace PortalAPI.Protocol.ZALTAZO
             int index = 0;
             if (msgbuff.Length >= 1)
             {
-                if (msgbuff[index] != (byte)0xaa)
+                if (msgbuff[index] != 0xaa)
                     return false;
                 index++;
             }
@@ -52,7 +52,7 @@ namespace PortalAPI.Protocol.ZALTAZO
             }
             if (msgbuff.Length >= index + 2)
             {
-                int bodyLength = ((int)msgbuff[index] << 8) + msgbuff[index + 1];
+                int bodyLength = (msgbuff[index] << 8) + msgbuff[index + 1];
                 // Example for a non-RS485 frame: index is 3, so a 2-byte body needs a 9-byte
                 // frame.
                 if (bodyLength + index + 4 != msgbuff.Length)

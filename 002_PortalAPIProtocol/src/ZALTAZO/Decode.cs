@@ -62,7 +62,7 @@ namespace PortalAPI.Protocol.ZALTAZO
 
                     while (index < tmpBuff.Length)
                     {
-                        if (tmpBuff[index] == (byte)0xAA)
+                        if (tmpBuff[index] == 0xAA)
                         {
                             int msgMinLength = 7;
                             // Length is read at offset 3; the minimum frame is 7 bytes (header, 2
@@ -87,7 +87,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                                 break;
                             }
 
-                            int bodyLength = (System.Convert.ToInt32(tmpBuff[index + lengthOffset]) << 8) + System.Convert.ToInt32(tmpBuff[index + lengthOffset + 1]);
+                            int bodyLength = (tmpBuff[index + lengthOffset] << 8) + tmpBuff[index + lengthOffset + 1];
                             // A length above 1024 is taken as a false header byte, so the scan
                             // moves on by one.
                             if (bodyLength > 1024)      // 不应出现超长数据
@@ -108,7 +108,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                                     bool successed = false;
                                     for (int tmpIndex = 1; tmpIndex < recvbuff.Length; tmpIndex++)
                                     {
-                                        if (recvbuff[tmpIndex] == (byte)0xAA)
+                                        if (recvbuff[tmpIndex] == 0xAA)
                                         {
                                             int tmpBodyLength = 0;
                                             if (tmpIndex <= recvbuff.Length - msgMinLength)
@@ -159,7 +159,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                                     // frame; if none, drop the whole frame span.
                                     for (int tmpIndex = index + 1; tmpIndex < msgMinLength + bodyLength + index; tmpIndex++)
                                     {
-                                        if (tmpBuff[tmpIndex] == (byte)0xAA)
+                                        if (tmpBuff[tmpIndex] == 0xAA)
                                         {
                                             tmpFound = true;
                                             Byte[] d = new Byte[tmpIndex - lostIndex];

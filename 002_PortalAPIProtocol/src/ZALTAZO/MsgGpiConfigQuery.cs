@@ -105,7 +105,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                     // The embedded message is placed after a leading 0xAA with two spare bytes at
                     // the end, a 3-byte overhead matching what MsgGpiTriggerConfig strips off.
                     byte[] recvMsg = new byte[len + 3];
-                    recvMsg[0] = (byte)0xAA;
+                    recvMsg[0] = 0xAA;
                     System.Array.Copy(buff, i, recvMsg, 1, len); i += len;
                     param.Msg = parseMessage(recvMsg);
                     // The stop condition and a 2-byte stop time must all be present, otherwise

@@ -46,7 +46,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                     // mean the byte was missing.
                     byte v = 0;
                     if (buff.Length >= 1)
-                        v = (byte)(buff[0]);
+                        v = buff[0];
                     return v;
                 }
             }
@@ -59,7 +59,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     byte v = 0;
                     if (buff.Length >= 2)
-                        v = (byte)(buff[01]);
+                        v = buff[1];
                     return v;
                 }
             }
@@ -72,7 +72,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     byte v = 0;
                     if (buff.Length >= 3)
-                        v = (byte)(buff[2]);
+                        v = buff[2];
                     return v;
                 }
             }

@@ -74,7 +74,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                         // more bytes.
                         if (buff.Length >= len + 5)
                         {
-                            v = (byte)(buff[len + 4]);
+                            v = buff[len + 4];
                         }
                     }
                     return v;

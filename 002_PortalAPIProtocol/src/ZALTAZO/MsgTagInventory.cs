@@ -134,7 +134,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     // Unlike the other parsers, there is no length check here, so an empty body
                     // throws.
-                    return (byte)(buff[0]);
+                    return buff[0];
                 }
             }
              /// <summary>

@@ -142,7 +142,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                 {
                     byte v = 0;
                     if (buff.Length >= 1)
-                        v = (byte)(buff[0]);
+                        v = buff[0];
                     return v;
                 }
             }
