@@ -779,7 +779,7 @@ namespace PortalAPI.Protocol.RRP
                         {
                             // Position i = 1, 4, 7 maps to index 0, 1, 2 because i / 3 uses
                             // integer division. For example, 0D F7 32 becomes 915250.
-                            result[i / 3] = (((int)buff[i]) << 16) + (((int)buff[i + 1]) << 8) + (int)buff[i + 2];
+                            result[i / 3] = (buff[i] << 16) + (buff[i + 1] << 8) + buff[i + 2];
                         }
                     }
                     return result;

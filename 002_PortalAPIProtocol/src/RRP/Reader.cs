@@ -14,19 +14,19 @@ namespace PortalAPI.Protocol.RRP
         /// <summary>
         /// 收到标签信息的事件通知
         /// </summary>
-        public new event TagDataReceivedHandle OnTagDataReceived;
+        public event TagDataReceivedHandle OnTagDataReceived;
         /// <summary>
         /// 连接异常的事件通知
         /// </summary>
-        public new event BrokenNetworkHandle OnBrokenNetwork;
+        public event BrokenNetworkHandle OnBrokenNetwork;
         /// <summary>
         /// 收到GPI触发开始的事件通知
         /// </summary>
-        public new event RxdGpiTriggerHandle OnGpiTriggerStartReceived;
+        public event RxdGpiTriggerHandle OnGpiTriggerStartReceived;
         /// <summary>
         /// 收到GPI触发结束的事件通知
         /// </summary>
-        public new event RxdGpiTriggerHandle OnGpiTriggerStopReceived;
+        public event RxdGpiTriggerHandle OnGpiTriggerStopReceived;
 
         IPort IReader.CommPort
         {
