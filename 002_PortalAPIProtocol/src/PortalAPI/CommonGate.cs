@@ -224,8 +224,8 @@ namespace PortalAPI
                     byte[] r = gate.Gate_GetWorkReader(out errStr);
                     if (r != null)
                     {
-                        gate.Reader1Enable = reader1Enable = ((r[1] == 1) ? true : false);
-                        gate.Reader2Enable = reader2Enable = ((r[2] == 1) ? true : false);
+                        gate.Reader1Enable = reader1Enable = r[1] == 1;
+                        gate.Reader2Enable = reader2Enable = r[2] == 1;
                     }
                     
                     gate.ReaderProtocolVer = readerProtocol = gate.Gate_Ctrb_GetModuleType(out errStr);
@@ -621,7 +621,7 @@ namespace PortalAPI
             // whether the sequence continues.
             PortalAPI.Protocol.RRP.MsgEpcTidInventoryConfig config = new PortalAPI.Protocol.RRP.MsgEpcTidInventoryConfig(tid, false);
             gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, config, out errStr);
-            bool result2 = false;
+            bool result = false;
             //设置天线号
             PortalAPI.Protocol.RRP.MsgAntennaConfig antenna = new PortalAPI.Protocol.RRP.MsgAntennaConfig(param.Antenna, false);
 
@@ -649,15 +649,15 @@ namespace PortalAPI
                     // An argument of 0 is the continuous form. Tags then come back through the
                     // gate's own events, not from this method.
                     PortalAPI.Protocol.RRP.MsgTagInventory inventory = new PortalAPI.Protocol.RRP.MsgTagInventory(0);
-                    result2 = gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, inventory, out errStr);
+                    result = gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, inventory, out errStr);
                 }
                 else
                 {
                     PortalAPI.Protocol.RRP.MsgTagInventory_Single inventory = new PortalAPI.Protocol.RRP.MsgTagInventory_Single();
-                    result2 = gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, inventory, out errStr);
+                    result = gate.Gate_PassingMessages(ProtocolVersion.RRP, readerAddress, inventory, out errStr);
                     // The event fires only for a reply that carries a tag (like the inventory
                     // frames, longer than 8 bytes) and only when someone is subscribed.
-                    if (result2 && inventory.ReceivedData.Length > 8 && OnTagDataReceived != null)
+                    if (result && inventory.ReceivedData.Length > 8 && OnTagDataReceived != null)
                     {
                         RxdTagData tagData = new RxdTagData();
                         tagData.Antenna = inventory.ReceivedMessage.Antenna;
@@ -671,7 +671,7 @@ namespace PortalAPI
                     }
                 }
             }
-            return result2;
+            return result;
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace PortalAPI
                     if (gate.Reader1Enable)
                     {
                         PortalAPI.Protocol.ZALTAZO.MsgStop stop1 = new PortalAPI.Protocol.ZALTAZO.MsgStop();
-                        if (!gate.Gate_PassingMessages(ProtocolVersion.ZALTAZO, (byte)1, stop1, out errStr))
+                        if (!gate.Gate_PassingMessages(ProtocolVersion.ZALTAZO, 1, stop1, out errStr))
                         {
                             return false;
                         }
@@ -708,7 +708,7 @@ namespace PortalAPI
                     if (gate.Reader2Enable)
                     {
                         PortalAPI.Protocol.ZALTAZO.MsgStop stop2 = new PortalAPI.Protocol.ZALTAZO.MsgStop();
-                        if (!gate.Gate_PassingMessages(ProtocolVersion.ZALTAZO, (byte)2, stop2, out errStr))
+                        if (!gate.Gate_PassingMessages(ProtocolVersion.ZALTAZO, 2, stop2, out errStr))
                         {
                             return false;
                         }
@@ -729,7 +729,7 @@ namespace PortalAPI
                     if (gate.Reader1Enable)
                     {
                         PortalAPI.Protocol.RRP.MsgStop stop1 = new PortalAPI.Protocol.RRP.MsgStop();
-                        if (!gate.Gate_PassingMessages(ProtocolVersion.RRP, (byte)1, stop1, out errStr))
+                        if (!gate.Gate_PassingMessages(ProtocolVersion.RRP, 1, stop1, out errStr))
                         {
                             return false;
                         }
@@ -737,7 +737,7 @@ namespace PortalAPI
                     if (gate.Reader2Enable)
                     {
                         PortalAPI.Protocol.RRP.MsgStop stop2 = new PortalAPI.Protocol.RRP.MsgStop();
-                        if (!gate.Gate_PassingMessages(ProtocolVersion.RRP, (byte)2, stop2, out errStr))
+                        if (!gate.Gate_PassingMessages(ProtocolVersion.RRP, 2, stop2, out errStr))
                         {
                             return false;
                         }
@@ -897,7 +897,7 @@ namespace PortalAPI
                         SelectTagParameter = param.ScanParam.SelectTagParameter
                     });
                     byte protocol = 1;
-                    if (param.Address == (byte)2)
+                    if (param.Address == 2)
                     {
                         protocol = 2;
                     }
@@ -908,7 +908,7 @@ namespace PortalAPI
                     break;
                 case ProtocolVersion.LRP:
                     byte protocol2 = 3;
-                    if (param.Address == (byte)2)
+                    if (param.Address == 2)
                     {
                         protocol2 = 4;
                     }
@@ -917,7 +917,6 @@ namespace PortalAPI
                     byte[] readerConfig = Gate_GetWorkReader(out errStr);
                     if (readerConfig != null)
                     {
-                        byte[] readerConfig2 = readerConfig;
                         byte antenna = param.ScanParam.Antenna;
                         if (param.Address == 1)
                         {
@@ -928,26 +927,26 @@ namespace PortalAPI
                                 // is active.
                                 if ((antenna & (1 << i)) > 0)
                                 {
-                                    readerConfig2[index] = (byte)i;
+                                    readerConfig[index] = (byte)i;
                                 }
                                 else
                                 {
-                                    readerConfig2[index] = 0xff;
+                                    readerConfig[index] = 0xff;
                                 }
                                 index++;
                             }
-                            if (readerConfig2.Length > (3 + 8))
+                            if (readerConfig.Length > (3 + 8))
                             {
                                 index = 11;
                                 for (int i = 4; i < 8; i++)
                                 {
                                     if ((antenna & (1 << i)) > 0)
                                     {
-                                        readerConfig2[index] = (byte)i;
+                                        readerConfig[index] = (byte)i;
                                     }
                                     else
                                     {
-                                        readerConfig2[index] = 0xff;
+                                        readerConfig[index] = 0xff;
                                     }
                                     index++;
                                 }
@@ -960,32 +959,32 @@ namespace PortalAPI
                             {
                                 if ((antenna & (1 << i)) > 0)
                                 {
-                                    readerConfig2[index] = (byte)i;
+                                    readerConfig[index] = (byte)i;
                                 }
                                 else
                                 {
-                                    readerConfig2[index] = 0xff;
+                                    readerConfig[index] = 0xff;
                                 }
                                 index++;
                             }
-                            if (readerConfig2.Length > (7 + 8))
+                            if (readerConfig.Length > (7 + 8))
                             {
                                 index = 15;
                                 for (int i = 4; i < 8; i++)
                                 {
                                     if ((antenna & (1 << i)) > 0)
                                     {
-                                        readerConfig2[index] = (byte)i;
+                                        readerConfig[index] = (byte)i;
                                     }
                                     else
                                     {
-                                        readerConfig2[index] = 0xff;
+                                        readerConfig[index] = 0xff;
                                     }
                                     index++;
                                 }
                             }
                         }
-                        result = gate.Gate_SetWorkReader(readerConfig2, out errStr);
+                        result = gate.Gate_SetWorkReader(readerConfig, out errStr);
                         if (!result)
                         {
                             return false;
@@ -1008,7 +1007,7 @@ namespace PortalAPI
                 case ProtocolVersion.RRP:
                     {
                     byte readerAddress = 5;
-                    if (param.Address == (byte)2)
+                    if (param.Address == 2)
                     {
                         readerAddress = 6;
                     }
@@ -1094,7 +1093,7 @@ namespace PortalAPI
                         // flag (1 = loop), and the rest are tagged fields.
                         byte[] other = new byte[p.ConfigData.Length - 7];
                         Array.Copy(p.ConfigData, 5, other, 0, other.Length);
-                        param.ScanParam.Antenna = (byte)other[0];
+                        param.ScanParam.Antenna = other[0];
                         param.ScanParam.IsLoop = (other[1] == 1);
                         if (other.Length > 2)
                         {
@@ -1143,24 +1142,22 @@ namespace PortalAPI
                         byte[] readerConfig = Gate_GetWorkReader(out errStr);
                         if (readerConfig != null)
                         {
-                            byte[] readerConfig2 = readerConfig;
-
                             if (param.Address == 1)
                             {
                                 for (int i = 3; i <= 6; i++)
                                 {
-                                    if (readerConfig2[i] < 8)
+                                    if (readerConfig[i] < 8)
                                     {
-                                        param.ScanParam.Antenna += (byte)(1 << readerConfig2[i]);
+                                        param.ScanParam.Antenna += (byte)(1 << readerConfig[i]);
                                     }
                                 }
-                                if (readerConfig2.Length > (3 + 8))
+                                if (readerConfig.Length > (3 + 8))
                                 {
                                     for (int i = 11; i <= 14; i++)
                                     {
-                                        if (readerConfig2[i] < 8)
+                                        if (readerConfig[i] < 8)
                                         {
-                                            param.ScanParam.Antenna += (byte)(1 << readerConfig2[i]);
+                                            param.ScanParam.Antenna += (byte)(1 << readerConfig[i]);
                                         }
                                     }
                                 }
@@ -1169,18 +1166,18 @@ namespace PortalAPI
                             {
                                 for (int i = 7; i <= 10; i++)
                                 {
-                                    if (readerConfig2[i] < 8)
+                                    if (readerConfig[i] < 8)
                                     {
-                                        param.ScanParam.Antenna += (byte)(1 << readerConfig2[i]);
+                                        param.ScanParam.Antenna += (byte)(1 << readerConfig[i]);
                                     }
                                 }
-                                if (readerConfig2.Length > (7 + 8))
+                                if (readerConfig.Length > (7 + 8))
                                 {
                                     for (int i = 15; i <= 18; i++)
                                     {
-                                        if (readerConfig2[i] < 8)
+                                        if (readerConfig[i] < 8)
                                         {
-                                            param.ScanParam.Antenna += (byte)(1 << readerConfig2[i]);
+                                            param.ScanParam.Antenna += (byte)(1 << readerConfig[i]);
                                         }
                                     }
                                 }
