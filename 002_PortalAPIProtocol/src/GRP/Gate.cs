@@ -1423,7 +1423,7 @@ namespace PortalAPI.Protocol.GRP
                                         // A one-byte reply means a single power value for all
                                         // antennas. It is spread over antenna keys 1..8 so callers
                                         // always see one entry per antenna.
-                                        for (int i = 8, j = 1; j <= i; j++)
+                                        for (int j = 1; j <= 8; j++)
                                         {
                                             powerList.Add((byte)j, (cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery8Ant).ReceivedMessage.Power[0]);
                                         }
@@ -1466,7 +1466,7 @@ namespace PortalAPI.Protocol.GRP
                                     {
                                         // The non-8-antenna LRP query spreads a single value over
                                         // 4 antennas instead of 8.
-                                        for (int i = 4, j = 1; j <= i; j++)
+                                        for (int j = 1; j <= 4; j++)
                                         {
                                             powerList.Add((byte)j, (cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery).ReceivedMessage.Power[0]);
                                         }
@@ -1507,7 +1507,7 @@ namespace PortalAPI.Protocol.GRP
                                     Dictionary<Byte, Byte> powerList = new Dictionary<byte, byte>();
                                     if ((cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery8Ant).ReceivedMessage.Power.Length == 1)
                                     {
-                                        for (int i = 8, j = 1; j <= i; j++)
+                                        for (int j = 1; j <= 8; j++)
                                         {
                                             powerList.Add((byte)j, (cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery8Ant).ReceivedMessage.Power[0]);
                                         }
@@ -1545,7 +1545,7 @@ namespace PortalAPI.Protocol.GRP
                                     Dictionary<Byte, Byte> powerList = new Dictionary<byte, byte>();
                                     if ((cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery).ReceivedMessage.Power.Length == 1)
                                     {
-                                        for (int i = 4, j = 1; j <= i; j++)
+                                        for (int j = 1; j <= 4; j++)
                                         {
                                             powerList.Add((byte)j, (cm.ReceivedMessage.SubMessage as Protocol.LRP.PowerQuery).ReceivedMessage.Power[0]);
                                         }
@@ -2301,10 +2301,6 @@ namespace PortalAPI.Protocol.GRP
                         }
                     }
                 }
-            }
-            else
-            {
-
             }
         }
         #region IGate 成员

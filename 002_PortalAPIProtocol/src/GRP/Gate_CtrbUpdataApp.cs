@@ -56,7 +56,7 @@ namespace PortalAPI.Protocol.GRP
 
                     if (this.buff.Length >= 6)
                     {
-                        result = (this.buff[5] == 0 ? true : false);
+                        result = this.buff[5] == 0;
                     }
 
                     return result;

@@ -47,8 +47,7 @@ namespace PortalAPI.Protocol.LRP
             {
                 base.Connect();
                 PowerQuery8Ant msg = new PowerQuery8Ant();
-                bool IsSuccess = Send(msg);
-                if (IsSuccess)
+                if (Send(msg))
                 {
                     // A reply with 4 values leaves isLrp8 false, so GetPowerList later uses the
                     // 4-antenna query.
@@ -248,7 +247,7 @@ namespace PortalAPI.Protocol.LRP
                 {
                     if (msg.ReceivedMessage.Power.Length == 1)
                     {
-                        for (int i = 1, to = 8; i <= to; i++)
+                        for (int i = 1; i <= 8; i++)
                         {
                             retVal.Add((byte)i, msg.ReceivedMessage.Power[0]);
                         }
@@ -275,7 +274,7 @@ namespace PortalAPI.Protocol.LRP
                 {
                     if (msg.ReceivedMessage.Power.Length == 1)
                     {
-                        for (int i = 1, to = 4; i <= to; i++)
+                        for (int i = 1; i <= 4; i++)
                         {
                             retVal.Add((byte)i, msg.ReceivedMessage.Power[0]);
                         }

@@ -129,7 +129,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                     if (buff.Length >= 1)
                     {
                         // Only 0x01 means auto; any other first byte reads as manual.
-                        param.IsAutoSet = buff[0] == 0x01 ? true : false;
+                        param.IsAutoSet = buff[0] == 0x01;
                     }
                     if (buff.Length > 1)
                     {
