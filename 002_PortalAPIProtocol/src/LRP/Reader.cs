@@ -127,18 +127,18 @@ namespace PortalAPI.Protocol.LRP
                 lock (lockinfo) { info = this.info; }
                 if (info != null)
                 {
-                    ReadTag msg1 = (ReadTag)msg;
-                    msg1.readParam = info.msg.readParam;
+                    ReadTag readTag = (ReadTag)msg;
+                    readTag.readParam = info.msg.readParam;
                     // IsReturn true means a caller is waiting for the data, so the data is stored
                     // on the pending message. IsReturn false is used by the scan loops, and the
                     // data is raised as an event.
-                    if (info.msg.IsReturn) { info.msg.ReceivedMessage?.SetTagData(msg1.ReceivedMessage.TagData); }
-                    else { if (OnTagDataReceived != null) { OnTagDataReceived(reader.ReaderName, msg1.ReceivedMessage.TagData); } }
+                    if (info.msg.IsReturn) { info.msg.ReceivedMessage?.SetTagData(readTag.ReceivedMessage.TagData); }
+                    else { if (OnTagDataReceived != null) { OnTagDataReceived(reader.ReaderName, readTag.ReceivedMessage.TagData); } }
                     info.readCount++;
                     // The reply gives a tag count. The waiter is released once that many frames
                     // have arrived, for example on the third frame when TagCount is 3. A different
                     // count leaves the waiter to time out.
-                    if (info.readCount == msg1.ReceivedMessage.TagCount) { info.ev.Set(); }
+                    if (info.readCount == readTag.ReceivedMessage.TagCount) { info.ev.Set(); }
                 }
             }
         }

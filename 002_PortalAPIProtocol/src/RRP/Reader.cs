@@ -252,8 +252,8 @@ namespace PortalAPI.Protocol.RRP
             PortalAPI.Protocol.RRP.KillTagParameter killTagParam = new PortalAPI.Protocol.RRP.KillTagParameter();
             // The antenna is configured first, and the kill is only attempted if that succeeds. If
             // it fails, errStr comes from the antenna message.
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 killTagParam.KillPassword = param.KillPassword;
                 killTagParam.TagFilterParame = new TagFilterParameter();
@@ -277,7 +277,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -292,8 +292,8 @@ namespace PortalAPI.Protocol.RRP
         {
             bool ret = false;
             errStr = "";
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 TagFilterParameter tagFilterParam = new TagFilterParameter();
                 tagFilterParam.MB = (MemoryBank)param.SelectTagParameter[0];
@@ -316,7 +316,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -336,8 +336,8 @@ namespace PortalAPI.Protocol.RRP
             MsgEpcTidInventoryConfig epcTidConfigMsg = new MsgEpcTidInventoryConfig(false, false);
             Send(epcTidConfigMsg);
             //配置天线
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 if (isLoop)
                 {
@@ -378,7 +378,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -403,8 +403,8 @@ namespace PortalAPI.Protocol.RRP
                 return false;
             }
             //配置天线
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 if (isLoop)
                 {
@@ -450,7 +450,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -596,8 +596,8 @@ namespace PortalAPI.Protocol.RRP
 
             bool ret = false;
             //配置天线
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 if (param.IsLoop)
                 {
@@ -632,7 +632,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -647,8 +647,8 @@ namespace PortalAPI.Protocol.RRP
         {
             bool ret = false;
             errStr = "";
-            MsgAntennaConfig antionnaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
-            if (Send(antionnaConfigMsg))
+            MsgAntennaConfig antennaConfigMsg = new MsgAntennaConfig(param.Antenna, false);
+            if (Send(antennaConfigMsg))
             {
                 TagFilterParameter tagFilterParam = new TagFilterParameter();
                 tagFilterParam.MB = (MemoryBank)param.SelectTagParameter[0];
@@ -689,7 +689,7 @@ namespace PortalAPI.Protocol.RRP
             }
             else
             {
-                errStr = antionnaConfigMsg.ErrInfo;
+                errStr = antennaConfigMsg.ErrInfo;
             }
             return ret;
         }
@@ -1005,13 +1005,13 @@ namespace PortalAPI.Protocol.RRP
                 }
 
                 MsgFreqConfig freqMsg = new MsgFreqConfig(freqList);
-                bool sucess = true;
+                bool success = true;
                 if (!Send(freqMsg))
                 {
-                    sucess = false;
+                    success = false;
                     errStr = freqMsg.ErrInfo;
                 }
-                return sucess;
+                return success;
             }
             else
             {

@@ -154,29 +154,29 @@ namespace PortalAPI.Protocol.ZALTAZO
 
             if (msg is MsgRxdGpiTriggerStart)
             {
-                PortalAPI.EntityClass.RxdGpiTriggerParameter stGpo = new PortalAPI.EntityClass.RxdGpiTriggerParameter();
+                PortalAPI.EntityClass.RxdGpiTriggerParameter triggerInfo = new PortalAPI.EntityClass.RxdGpiTriggerParameter();
                 MsgRxdGpiTriggerStart msgrxd = msg as MsgRxdGpiTriggerStart;
 
-                stGpo.GpioInfo.Port = (PortalAPI.EntityClass.GpioParameter.GpioPort)msgrxd.ReceivedMessage.GpiPort;
-                stGpo.GpioInfo.Level = (PortalAPI.EntityClass.GpioParameter.GpioLevel)msgrxd.ReceivedMessage.Level;
-                stGpo.UTC = msgrxd.ReceivedMessage.UTC;
+                triggerInfo.GpioInfo.Port = (PortalAPI.EntityClass.GpioParameter.GpioPort)msgrxd.ReceivedMessage.GpiPort;
+                triggerInfo.GpioInfo.Level = (PortalAPI.EntityClass.GpioParameter.GpioLevel)msgrxd.ReceivedMessage.Level;
+                triggerInfo.UTC = msgrxd.ReceivedMessage.UTC;
                 if (OnGpiTriggerStartReceived != null)
                 {
-                    OnGpiTriggerStartReceived(reader.ReaderName, stGpo);
+                    OnGpiTriggerStartReceived(reader.ReaderName, triggerInfo);
                 }
             }
 
             if (msg is MsgRxdGpiTriggerStop)
             {
-                PortalAPI.EntityClass.RxdGpiTriggerParameter stGpo = new PortalAPI.EntityClass.RxdGpiTriggerParameter();
+                PortalAPI.EntityClass.RxdGpiTriggerParameter triggerInfo = new PortalAPI.EntityClass.RxdGpiTriggerParameter();
                 MsgRxdGpiTriggerStop msgrxd = msg as MsgRxdGpiTriggerStop;
 
-                stGpo.GpioInfo.Port = (PortalAPI.EntityClass.GpioParameter.GpioPort)msgrxd.ReceivedMessage.GpiPort;
-                stGpo.GpioInfo.Level = (PortalAPI.EntityClass.GpioParameter.GpioLevel)msgrxd.ReceivedMessage.Level;
-                stGpo.UTC = msgrxd.ReceivedMessage.UTC;
+                triggerInfo.GpioInfo.Port = (PortalAPI.EntityClass.GpioParameter.GpioPort)msgrxd.ReceivedMessage.GpiPort;
+                triggerInfo.GpioInfo.Level = (PortalAPI.EntityClass.GpioParameter.GpioLevel)msgrxd.ReceivedMessage.Level;
+                triggerInfo.UTC = msgrxd.ReceivedMessage.UTC;
                 if (OnGpiTriggerStopReceived != null)
                 {
-                    OnGpiTriggerStopReceived(reader.ReaderName, stGpo);
+                    OnGpiTriggerStopReceived(reader.ReaderName, triggerInfo);
                 }
             }
         }
