@@ -1129,7 +1129,7 @@ namespace PortalAPI.Protocol.GRP
             Gate_GpiTriggerQuery m = new Gate_GpiTriggerQuery(port);
             if (Send(m))
             {
-                param = m.ReceivedMessage.Gate_GpoTriggerParam;
+                param = m.ReceivedMessage.Gate_GpiTriggerParam;
             }
             else
             {
@@ -1760,18 +1760,17 @@ namespace PortalAPI.Protocol.GRP
         public byte Get_IR_Enable(out string errStr)
         {
             errStr = "";
-            byte sec = 0;
+            byte enable = 0;
             Gate_IrEnableQuery m = new Gate_IrEnableQuery();
             if (Send(m))
             {
-                // The enable state is read from the reply's Time field.
-                sec = m.ReceivedMessage.Time;
+                enable = m.ReceivedMessage.Enable;
             }
             else
             {
                 errStr = m.ErrInfo;
             }
-            return sec;
+            return enable;
         }
 
         /// <summary>

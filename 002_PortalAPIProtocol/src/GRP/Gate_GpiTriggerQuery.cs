@@ -36,7 +36,7 @@ namespace PortalAPI.Protocol.GRP
             /// <summary>
             /// GPIO port state parameter
             /// </summary>
-            public Gate_GpiTriggerParameter Gate_GpoTriggerParam
+            public Gate_GpiTriggerParameter Gate_GpiTriggerParam
             {
                 get
                 {

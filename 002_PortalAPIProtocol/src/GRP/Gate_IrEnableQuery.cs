@@ -34,13 +34,13 @@ namespace PortalAPI.Protocol.GRP
             /// Back to the extension status
             /// 0: not allowed / 1: allowed
             /// </summary>
-            public byte Time
+            public byte Enable
             {
                 get
                 {
                     byte returnVal = 0;
-                    // Although the property is named Time, it returns the allowed flag from offset
-                    // 1. A short reply gives 0, which means not allowed.
+                    // The allowed flag is at offset 1. A short reply gives 0, which means not
+                    // allowed.
                     if (this.buff.Length >= 2)
                     {
                         returnVal = this.buff[1];
