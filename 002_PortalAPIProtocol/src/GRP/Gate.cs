@@ -532,8 +532,8 @@ namespace PortalAPI.Protocol.GRP
         public ProtocolVersion Gate_Ctrb_GetModuleType(out string errStr)
         {
             errStr = "";
-            // A value of 0 is returned on failure and is not necessarily a defined protocol.
-            ProtocolVersion protocol = 0;
+            // None is returned on failure.
+            ProtocolVersion protocol = ProtocolVersion.None;
             Gate_CtrbModuleTypeQuery m = new Gate_CtrbModuleTypeQuery();
             if (Send(m))
             {

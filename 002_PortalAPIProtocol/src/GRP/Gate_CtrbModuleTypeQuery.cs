@@ -28,10 +28,10 @@ namespace PortalAPI.Protocol.GRP
             {
                 get
                 {
-                    ProtocolVersion result = (ProtocolVersion)0;
+                    ProtocolVersion result = ProtocolVersion.None;
 
-                    // Only an exact 2-byte reply is read, from byte 1; otherwise the value is 0
-                    // cast to ProtocolVersion.
+                    // Only an exact 2-byte reply is read, from byte 1; otherwise the value is
+                    // None.
                     if (this.buff.Length == 2)
                     {
                         result = (ProtocolVersion)(this.buff[1]);
