@@ -174,13 +174,13 @@ namespace PortalAPI.Protocol.GRP
                                 }
                                 break;
                             }
-                            byte[] temp1 = new byte[l + 3];
-                            Array.Copy(ary, offset, temp1, 0, temp1.Length);
+                            byte[] frame = new byte[l + 3];
+                            Array.Copy(ary, offset, frame, 0, frame.Length);
                             //一帧数据处理
-                            if (checkData(temp1))//验证收到的数据是否正确
+                            if (checkData(frame))//验证收到的数据是否正确
                             {
-                                msgAry.Add(temp1);
-                                offset += temp1.Length;
+                                msgAry.Add(frame);
+                                offset += frame.Length;
                                 lossLen = offset;
                             }
                             else

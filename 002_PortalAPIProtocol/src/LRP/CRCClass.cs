@@ -11,11 +11,10 @@ namespace PortalAPI.Protocol.LRP
             UInt32 sum = 0;
             for (int i = 0; i < buff.Length; i++)
             {
-                byte element = buff[i];
-                sum += element;
+                sum += buff[i];
             }
-            byte sum1=(byte)(sum & 0xff);
-            return (byte)(~sum1 + 1);
+            byte crc=(byte)(sum & 0xff);
+            return (byte)(~crc + 1);
         }
 
         /// <summary>

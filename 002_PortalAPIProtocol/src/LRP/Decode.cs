@@ -144,12 +144,12 @@ namespace PortalAPI.Protocol.LRP
                         // bytes past that length are dropped together with the tail.
                         if (buffList.Count >= (length + 2))
                         {
-                            Byte[] recvBuff = new Byte[length + 2];
+                            Byte[] frame = new Byte[length + 2];
                             Byte[] tmpArray = buffList.ToArray();
-                            Array.Copy(tmpArray, 0, recvBuff, 0, recvBuff.Length);
-                            if (checkData(recvBuff))
+                            Array.Copy(tmpArray, 0, frame, 0, frame.Length);
+                            if (checkData(frame))
                             {
-                                msgAry.Add(recvBuff);
+                                msgAry.Add(frame);
                             }
                             buffList.Clear();
                         }
