@@ -97,8 +97,7 @@ namespace PortalAPI.Protocol.ZALTAZO
                         return 0;
                     int Mantissa = rssi[0] & 0x07;
                     int Exponent = rssi[0] >> 3;
-                    double tempRSSI = 20 * Math.Log10(Math.Pow(2, Exponent) * (1 + Mantissa / Math.Pow(2, 3))) - 110;
-                    return tempRSSI;
+                    return 20 * Math.Log10(Math.Pow(2, Exponent) * (1 + Mantissa / Math.Pow(2, 3))) - 110;
                 }
             }
 
@@ -155,13 +154,13 @@ namespace PortalAPI.Protocol.ZALTAZO
             {
                 if(this.buff.Length >= 2)
                 {
-                    int scandata = (this.buff[0] << 8) + this.buff[1];
-                    Log.Error("taginfo:" + this.buff.Length + ", " + scandata);
+                    int epcLen = (this.buff[0] << 8) + this.buff[1];
+                    Log.Error("taginfo:" + this.buff.Length + ", " + epcLen);
                     // The optional fields are parsed only when bytes remain past offset len + 5.
                     // Without them, rssi stays null and RSSI reads 0.
-                    if (this.buff.Length > (scandata + 5))
+                    if (this.buff.Length > (epcLen + 5))
                     {
-                        process(scandata + 5);
+                        process(epcLen + 5);
                     }
                 }
                 
