@@ -1011,7 +1011,7 @@ namespace PortalDemo
         {
             string error;
             // The returned value is used directly as the list index: 0 is "关闭" and 1 is "打开".
-            cbIREnable.SelectedIndex = (int)Common.Gate.Get_IR_Enable(out error);
+            cbIREnable.SelectedIndex = Common.Gate.Get_IR_Enable(out error);
             if (!string.IsNullOrEmpty(error))
             {
                 MessageBox.Show(error);
