@@ -942,9 +942,9 @@ namespace PortalDemo
 
         private void txtEasData_TextChanged(object sender, EventArgs e)
         {
-            string egt = txtEasData.Text.Trim().Replace(" ","");
+            string easData = txtEasData.Text.Trim().Replace(" ","");
             // Each hex character is 4 bits, and spaces are ignored. For example, "A1 B2" shows 16.
-            lblLen.Text = (egt.Length * 4).ToString();
+            lblLen.Text = (easData.Length * 4).ToString();
         }
 
         private void btnIODirectionQuery_Click(object sender, EventArgs e)
