@@ -677,7 +677,7 @@ namespace PortalDemo
                     isConn = false;
                     //统计计时器打开
                     myStatTimer.Start();
-                    changeState(FormMain.demoState.Scaning);
+                    changeState(demoState.Scaning);
                 }
                 Thread.Sleep(scantime);
                 Common.Gate.Gate_StopInventory(out errStr);
