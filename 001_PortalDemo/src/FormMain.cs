@@ -1095,7 +1095,6 @@ namespace PortalDemo
             lock (Common.LockRxdTagData)
             {
                 TimeSpan ts;
-                ts = new TimeSpan();
                 // Elapsed time since the scan start, with whole days folded into the hours. For
                 // example, 1 day 2 h 3 min 4 s shows as "26:03:04".
                 ts = DateTime.Now.Subtract(dateTime);
