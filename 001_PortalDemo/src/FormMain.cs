@@ -1912,7 +1912,6 @@ namespace PortalDemo
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            string strException = "";
             if (dataGridView1.SelectedRows.Count > 0)
             {
                 string strEpc = dataGridView1.SelectedRows[0].Cells["EPC"].Value.ToString();
